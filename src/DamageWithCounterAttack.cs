@@ -1,0 +1,22 @@
+using System;
+using Newtonsoft.Json;
+using UnityEngine;
+
+/// <summary>
+/// The hero attacks the target and may take a counter-attack.
+/// </summary>
+[ES3Serializable]
+public class DamageWithCounterAttack : Damage
+{
+    public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
+    {
+	    if (targetCard is Character && ((Character)targetCard).IsInPlay())
+	    {
+		    // The counter-attack comes before the damage, and the hero's death is checked only
+		    // after both.
+		    GC().PerformPossibleCounterAttack(thisCard().controllingPlayer.GetHero(), (Character)targetCard);
+		    ((Character)targetCard).TakeDamageFrom(thisCard(), damageAmount, damageType, null, false, false);
+		    thisCard().controllingPlayer.GetHero().CheckDeath();
+	    }
+    }
+}

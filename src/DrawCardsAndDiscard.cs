@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class DrawCardsAndDiscard : Ability {
+	public int cardsToDraw;
+	public int cardsToDiscard;
+
+	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
+	{
+		for(int i=0; i<cardsToDraw; i++)
+		{
+			thisCard().controllingPlayer.DrawACard();
+		}
+		// After drawing, discards from the front of the hand, one card per pass.
+		for(int i=0; i<cardsToDiscard; i++)
+		{
+			thisCard().controllingPlayer.DiscardCard(thisCard().controllingPlayer.cardsInHand[0]);
+		}
+	}
+}

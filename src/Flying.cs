@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker effect with no fields or overrides of its own.
+/// </summary>
+public class Flying : CardEffect {
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Adds no members; all behaviour comes from Ability.
+/// </summary>
+public class HeroAttackIntercept : Ability
+{
+}

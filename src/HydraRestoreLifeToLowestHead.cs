@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+
+public class HydraRestoreLifeToLowestHead : Ability
+{
+	public int lifeToRestore = 3;
+
+	public List<Card> hydraHeadTemplates = new List<Card>();
+
+	public float lifeThreshold;
+
+	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
+	{
+		Creature creature = null;
+		Creature[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
+		foreach (Creature creature2 in array)
+		{
+			// Candidates are heads and this card itself; ties keep the first found, since only
+			// strictly lower life replaces it.
+			if (hydraHeadTemplates.Contains(creature2.originalTemplate) || creature2 == thisCard())
+			{
+				if (creature == null || creature2.GetCurrentLife() < creature.GetCurrentLife())
+				{
+					creature = creature2;
+				}
+			}
+		}
+		// With no candidate in play, nothing is healed.
+		if (creature != null)
+		{
+			creature.RestoreLifeFrom(thisCard(), lifeToRestore);
+		}
+	}
+
+	public override void OnTurnEnded(TurnEndedEvent gameEvent)
+	{
+		// Same life-threshold rule as the other hydra parts: current life at least maxLife times
+		// lifeThreshold.
+		if (((Creature)thisCard()).IsInPlay() && ((Creature)thisCard()).GetCurrentLife() >= ((Creature)thisCard()).maxLife * lifeThreshold && thisCard().controllingPlayer == GC().GetCurrentPlayer())
+		{
+			GC().StackTrigger(this);
+		}
+	}
+}

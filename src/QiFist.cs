@@ -1,0 +1,7 @@
+/// <summary>
+/// Uses all Weapon behaviour unchanged.
+/// </summary>
+public class QiFist : Weapon
+{
+
+}

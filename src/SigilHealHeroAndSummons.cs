@@ -1,0 +1,36 @@
+using System;
+using System.Collections.Generic;
+
+public class SigilHealHeroAndSummons : Heal
+{
+    public override List<Card> CalculateTargets(Character target)
+    {
+        List<Card> list = new List<Card>();
+        // Heals every card the controller has in play plus the hero.
+        list.AddRange(thisCard().controllingPlayer.cardsInPlay);
+        list.Add(thisCard().controllingPlayer.GetHero());
+        return list;
+    }
+
+    public override Character AIFindTarget()
+    {
+        foreach (Creature creature in thisCard().controllingPlayer.cardsInPlay)
+        {
+            // The AI uses this only when some creature is below max life. The hero is returned
+            // only as a target, and its own life is not checked.
+            if (creature.maxLife > creature.GetCurrentLife())
+            {
+                return thisCard().controllingPlayer.GetHero();
+            }
+        }
+        return null;
+    }
+
+    public override void OnTurnEnded(TurnEndedEvent gameEvent)
+    {
+        if (thisCard().controllingPlayer == gameEvent.player & ((Sigil)thisCard()).IsInPlay())
+        {
+            GC().StackTrigger(this);
+        }
+    }
+}

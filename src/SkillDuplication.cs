@@ -1,0 +1,40 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+public class SkillDuplication : Ability
+{
+    public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
+    {
+        // Copies at most 7 enemy creatures, in board order, as non-collectible cards. With 9
+        // enemies the last 2 are skipped.
+        int num = 7;
+        foreach (Card card in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
+        {
+            if (num > 0)
+            {
+                Card card2 = this.thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
+                card2.collectible = false;
+                this.thisCard().controllingPlayer.SummonCreature((Creature)card2, false);
+                num--;
+            }
+        }
+        // Resources drop to 0 even when fewer than 7 creatures are copied.
+        this.thisCard().controllingPlayer.SetResourcesThisTurn(0);
+    }
+
+    /// <summary>
+    /// Usable only when the controller's board is empty and the opponent's is not. The target is
+    /// then the controller's own hero.
+    /// </summary>
+    public override List<Card> CalculateTargets(Character target = null)
+    {
+        List<Card> list = new List<Card>();
+        if (this.thisCard().controllingPlayer.cardsInPlay.Count == 0 && this.thisCard().controllingPlayer.GetOpponent().cardsInPlay.Count > 0)
+        {
+            list.Add(this.thisCard().controllingPlayer.GetHero());
+        }
+        return list;
+    }
+}

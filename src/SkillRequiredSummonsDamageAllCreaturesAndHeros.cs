@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SkillRequiredSummonsDamageAllCreaturesAndHeros : Ability 
+{
+	public int baseDamage;
+	public DamageType damageType;
+	public int requiredSummons;
+	
+	public override void AbilityFunction (AbilityAffectedCardEvent gameEvent, Card targetCard)
+	{
+		if(targetCard is Character){
+			if (((Character)targetCard).IsInPlay())
+			{
+				// Damage is always baseDamage, with no scaling.
+				int newdamageAmount = baseDamage;
+				((Character)targetCard).TakeDamageFrom(thisCard(), newdamageAmount, damageType);
+			}
+		}
+	}
+
+	public override List<Card> CalculateTargets (Character target = null)
+	{
+		// Hits every card in play on both sides plus both heroes, the caster's own included.
+		List<Card> target2s = new List<Card> ();
+		foreach (Card card in thisCard().controllingPlayer.cardsInPlay) {
+			target2s.Add (card);
+		}
+		foreach (Card card in thisCard().controllingPlayer.GetOpponent().cardsInPlay) {
+			target2s.Add (card);
+		}
+		target2s.Add (thisCard ().controllingPlayer.GetHero ());
+		target2s.Add (thisCard ().controllingPlayer.GetOpponent().GetHero ());
+		return target2s;
+	}
+
+	public override bool CanTargetCard (Card targetCard)
+	{
+		// Usable only with at least requiredSummons cards in the controller's cardsInPlay.
+		if (base.CanTargetCard (targetCard) && thisCard ().controllingPlayer.cardsInPlay.Count >= requiredSummons) {
+			return true;
+		} 
+		return false;
+	}
+
+	public override Character AIFindTarget ()
+	{
+		// The AI names the opposing hero as target once the summon count is met.
+		if (thisCard ().controllingPlayer.cardsInPlay.Count >= requiredSummons 
+		    && CanTargetCard (thisCard ().controllingPlayer.GetOpponent ().GetHero ())) {
+			return thisCard ().controllingPlayer.GetOpponent ().GetHero ();
+		}
+		return null;
+	}
+}

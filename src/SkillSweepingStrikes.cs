@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using System.Collections.Generic;
+
+public class SkillSweepingStrikes : Ability
+{
+    private Card defender;
+    private int damageAmount;
+
+    public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
+    {
+        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt((float)this.damageAmount / 2f), this.thisCard().controllingPlayer.currentWeapon.damageType);
+    }
+
+    public override List<Card> CalculateTargets(Character target = null)
+    {
+        List<Card> list = new List<Card>();
+        // Targets are the cards directly left and right of the defender in its controller's play
+        // list. An edge position yields only one neighbour.
+        int num = this.defender.controllingPlayer.cardsInPlay.IndexOf(this.defender);
+        if (num - 1 >= 0)
+        {
+            list.Add(this.defender.controllingPlayer.cardsInPlay[num - 1]);
+        }
+        if (num + 1 < this.defender.controllingPlayer.cardsInPlay.Count)
+        {
+            list.Add(this.defender.controllingPlayer.cardsInPlay[num + 1]);
+        }
+        return list;
+    }
+
+    public override void OnCharacterDamaged(CharacterDamagedEvent gameEvent)
+    {
+        // Requires a melee weapon, this player's turn, a non-hero defender and more than 1 damage,
+        // so the halved damage is never zero.
+        if (gameEvent.amount > 1 && gameEvent.attackerCard == this.thisCard().controllingPlayer.GetHero() && (bool)this.thisCard().controllingPlayer.currentWeapon && 
+            !this.thisCard().controllingPlayer.currentWeapon.isRanged && base.GC().GetCurrentPlayer() == this.thisCard().controllingPlayer && !(gameEvent.defenderCard is Hero))
+        {
+            this.defender = gameEvent.defenderCard;
+            this.damageAmount = gameEvent.amount;
+            base.GC().StackTrigger(this);
+        }
+    }
+}

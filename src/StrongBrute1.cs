@@ -1,0 +1,25 @@
+using UnityEngine;
+using System.Collections.Generic;
+
+public class StrongBrute1 : Ability
+{
+    public int percentageLifeThreshold;
+
+    public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
+    {
+        // Restores one attack only after it is spent, and only while hero life is at or below the
+        // threshold. With 30 max life at 50%, 15 or less qualifies.
+        if (targetCard is Character && ((Character)targetCard).IsInPlay() && ((Character)targetCard).GetAttacksRemainingThisTurn() == 0 && 
+            (float)this.thisCard().controllingPlayer.GetHero().GetCurrentLife() <= (float)this.percentageLifeThreshold / 100f * (float)this.thisCard().controllingPlayer.GetHero().maxLife)
+        {
+            ((Character)targetCard).SetAttacksRemainingThisTurn(1);
+        }
+    }
+
+    public override List<Card> CalculateTargets(Character target = null)
+    {
+        List<Card> list = new List<Card>();
+        list.Add(this.thisCard());
+        return list;
+    }
+}
