@@ -60,6 +60,7 @@ namespace UnityEngine
         {
             foreach (var go in GameObject.all.ToArray()) go.dontDestroy = false;
             Lifecycle.DestroyAll();
+            LeanTween.cancelAll();
             behaviours.Clear();
             coroutines.Clear();
             invokes.Clear();
