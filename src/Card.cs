@@ -74,21 +74,21 @@ public class Card : BaseGameSystem {
     /// </summary>
     string ReplaceClassLevel(string stringToModify, HeroClass heroClass) {
         if (GC().gameMode == GameMode.Roguelike) {
-            if (GC().GetGameState() == GameState.None && MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetLevelForClass(heroClass) > 0) {
+            if (GC().GetGameState() == GameState.Menu && MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetLevelForClass(heroClass) > 0) {
                 return stringToModify.Replace(heroClass.ToString() + " level", heroClass.ToString() + " level (" + MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetLevelForClass(heroClass) + ")");
             }
         } else {
             // During a game, the level comes from the controlling player's hero, so
             // controllingPlayer must be set.
-            if (GC().GetGameState() != GameState.None && controllingPlayer.GetHero().GetLevelForClass(heroClass) > 0) {
+            if (GC().GetGameState() != GameState.Menu && controllingPlayer.GetHero().GetLevelForClass(heroClass) > 0) {
                 return stringToModify.Replace(heroClass.ToString() + " level", heroClass.ToString() + " level (" + controllingPlayer.GetHero().GetLevelForClass(heroClass) + ")");
             }
             // Outside a game, the arena deck's hero is used while the arena menu is active, and
             // the hero menu otherwise.
-            if (GC().GetGameState() == GameState.None && MS().arenaMenu.gameObject.activeInHierarchy && MS().arenaMenu.myDeck.hero.GetLevelForClass(heroClass) > 0) {
+            if (GC().GetGameState() == GameState.Menu && MS().arenaMenu.gameObject.activeInHierarchy && MS().arenaMenu.myDeck.hero.GetLevelForClass(heroClass) > 0) {
                 return stringToModify.Replace(heroClass.ToString() + " level", heroClass.ToString() + " level (" + MS().arenaMenu.myDeck.hero.GetLevelForClass(heroClass) + ")");
             }
-            if (GC().GetGameState() == GameState.None && !MS().arenaMenu.gameObject.activeInHierarchy && MS().heroMenu.GetLevelForClass(heroClass) > 0) {
+            if (GC().GetGameState() == GameState.Menu && !MS().arenaMenu.gameObject.activeInHierarchy && MS().heroMenu.GetLevelForClass(heroClass) > 0) {
                 return stringToModify.Replace(heroClass.ToString() + " level", heroClass.ToString() + " level (" + MS().heroMenu.GetLevelForClass(heroClass) + ")");
             }
         }

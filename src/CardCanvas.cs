@@ -222,16 +222,16 @@ public class CardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUpHandler
 			// In Roguelike mode the run's own hero shows its current life even on a menu card.
 			if (GC().gameMode == GameMode.Roguelike && thisCardAsHero == MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero)
 				hp = thisCardAsHero.GetCurrentLife();
-			// In Normal mode, menu heroes other than the one in the deck being built get their
+			// In Campaign mode, menu heroes other than the one in the deck being built get their
 			// life raised by balancingPercentage. With life 30 at 20 percent: 30 + RoundToInt(6) =
 			// 36. RoundToInt sends .5 to the even integer, so 25 at 10 percent gives 27.
-			if (GC().gameMode == GameMode.Normal && menuCard && thisCardAsHero != GC().MS().heroMenu.deckBuilder.GetHeroDeck().hero)
+			if (GC().gameMode == GameMode.Campaign && menuCard && thisCardAsHero != GC().MS().heroMenu.deckBuilder.GetHeroDeck().hero)
 			{
 				hp += Mathf.RoundToInt(hp * GC().MS().heroMenu.balancingPercentage / 100f);
 			}
 			heroPanel.transform.Find("MarkingsImage/LifeText").GetComponent<Text>().text = hp.ToString();
-			// Without this branch, the balancing bonus would colour Normal-mode menu heroes green.
-			if (GC().gameMode != GameMode.Normal || !menuCard)
+			// Without this branch, the balancing bonus would colour Campaign-mode menu heroes green.
+			if (GC().gameMode != GameMode.Campaign || !menuCard)
 				heroPanel.transform.Find("MarkingsImage/LifeText").GetComponent<Text>().color = hp > thisCardAsHero.initialLife ? Color.green : (hp < thisCardAsHero.initialLife ? Color.red : Color.white);
 			else
 				heroPanel.transform.Find("MarkingsImage/LifeText").GetComponent<Text>().color = Color.white;

@@ -192,10 +192,10 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
                 life = heroRepresented.GetCurrentLife();
             }
 
-            // Hack to increase health globally in vanilla
-            if(GC().gameMode == GameMode.Vanilla && GC().GetGameState() == GameState.Menu && heroRepresented != GC().MS().heroMenu.deckBuilder.GetHeroDeck().hero)
+            // Hack to increase health globally in campaign
+            if(GC().gameMode == GameMode.Campaign && GC().GetGameState() == GameState.Menu && heroRepresented != GC().MS().heroMenu.deckBuilder.GetHeroDeck().hero)
             {
-                // Opponent heroes in the vanilla menu get a percentage added to life. For example,
+                // Opponent heroes in the campaign menu get a percentage added to life. For example,
                 // 30 life at 20% gives 36. RoundToInt rounds halves to even, so 25 at 10% adds 2.
                 life += Mathf.RoundToInt(life * GC().MS().heroMenu.balancingPercentage / 100f);
             }
@@ -209,7 +209,7 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
             heroPanel.transform.Find("MarkingsImage/LifeText").GetComponent<Text>().text = life.ToString();
             // The boosted menu life would otherwise turn green against initialLife, so it is
             // forced to white there.
-            if(GC().gameMode != GameMode.Vanilla || GC().GetGameState() != GameState.Menu)
+            if(GC().gameMode != GameMode.Campaign || GC().GetGameState() != GameState.Menu)
                 heroPanel.transform.Find("MarkingsImage/LifeText").GetComponent<Text>().color = life > heroRepresented.initialLife ? Color.green : (life < heroRepresented.initialLife ? Color.red : Color.white);
             else
                 heroPanel.transform.Find("MarkingsImage/LifeText").GetComponent<Text>().color = Color.white;

@@ -303,7 +303,7 @@ public class DeckBuilderMenu : BaseGameSystem
 
 	void OnCardClicked(PlayerClickedOnCardEvent gameEvent)
 	{
-		if (GC().GetGameState() == GameState.PRE_MATCH && gameObject.activeInHierarchy)
+		if (GC().GetGameState() == GameState.Menu && gameObject.activeInHierarchy)
 		{
 			// Taps on the expanded card itself are ignored.
 			if( (gameEvent.cardCanvas != null && gameEvent.cardCanvas != MS().heroMenu.expandedCard) || gameEvent.cardOnBoardCanvas != null)

@@ -5,14 +5,6 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum GameState
-{
-    Setup,
-    Playing,
-    GameOver,
-    Menu
-}
-
 /// <summary>
 /// Runs the turn loop: setup, opening draws, turn start and end, trigger resolution, and the win
 /// check after triggers settle.
@@ -432,7 +424,7 @@ public class GameControl : BaseGameSystem
             {
                 if(attacker is Hero && attacker.controllingPlayer.currentWeapon)
                 {
-                    attacker.controllingPlayer.currentWeapon.ReduceDuration();
+                    attacker.controllingPlayer.currentWeapon.ReduceDuration(false);
                 }
                 if (target is Hero && target.controllingPlayer.currentWeapon)
                 {
@@ -443,7 +435,7 @@ public class GameControl : BaseGameSystem
             {
                 if (attacker is Hero && attacker.controllingPlayer.currentWeapon)
                 {
-                    attacker.controllingPlayer.currentWeapon.ReduceDuration();
+                    attacker.controllingPlayer.currentWeapon.ReduceDuration(false);
                 }
             }
 

@@ -17,7 +17,7 @@ public class HydraBody1 : Ability
 			return;
 		}
 		int num = 0;
-		Creature[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
+		Card[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
 		foreach (Creature creature in array)
 		{
 			// Heads still listed in play but at zero life do not count as living.

@@ -11,7 +11,7 @@ public class HydraRestoreLifeToLowestHead : Ability
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
 		Creature creature = null;
-		Creature[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
+		Card[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
 		foreach (Creature creature2 in array)
 		{
 			// Candidates are heads and this card itself; ties keep the first found, since only

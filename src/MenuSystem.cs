@@ -276,7 +276,7 @@ public class MenuSystem : BaseGameSystem
 			rogueLikeMenu.rogueLikeMap.BattleCompleted(gameEvent.p1win, gameEvent.heroLife);
 		}
 		//if tutorial battle
-		else if (campaignMenu.battleType == BattleType.Quest && !encounterMenu.battle.IsBattleAvailable())
+		else if (campaignMenu.battleType == BattleType.Normal && !encounterMenu.battle.IsBattleAvailable())
 		{
 			ShowCampaignMenu();
 			encounterMenu.ShowEncounter(encounterMenu.battle);
@@ -297,7 +297,7 @@ public class MenuSystem : BaseGameSystem
 				}
 			}
 
-			if (campaignMenu.battleType == BattleType.Quest)
+			if (campaignMenu.battleType == BattleType.Normal)
 			{
 				encounterMenu.CompleteEncounter();
 				postMatchSummaryMenu.ShowMenu(MS().encounterMenu.battle);
@@ -328,7 +328,7 @@ public class MenuSystem : BaseGameSystem
 			// Progress is saved here only on the loss path.
 			MS().heroMenu.SaveHeroProgress();
 			ShowCampaignMenu();
-			if (campaignMenu.battleType == BattleType.Quest)
+			if (campaignMenu.battleType == BattleType.Normal)
 			{
 				campaignMenu.questMenu.ShowQuestPanel();
 			}
@@ -414,12 +414,12 @@ public class MenuSystem : BaseGameSystem
 
 	public void AddGold(int amount)
 	{
-		// Gold is added only in Roguelike and Story modes. Other modes ignore the call.
+		// Gold is added only in Roguelike and Campaign modes. Other modes ignore the call.
 		if (GC().gameMode == GameMode.Roguelike)
 		{
 			MS().rogueLikeMenu.rogueLikeDeckMenu.AddGold(amount);
 		}
-		else if (GC().gameMode == GameMode.Story)
+		else if (GC().gameMode == GameMode.Campaign)
 		{
 			MS().heroMenu.AddGold(amount);
 		}

@@ -49,7 +49,7 @@ public class OptionsMenu : BaseGameSystem {
         GC().Bus.Publish<OptionsMenuOpenedEvent>(new OptionsMenuOpenedEvent());
         // Surrender is offered only during a game, and the win button only in test mode while
         // playing.
-        surrenderButton.SetActive(GC().GetGameState() != GameState.NotPlaying);
+        surrenderButton.SetActive(GC().GetGameState() != GameState.Menu);
         testingPanel.SetActive(GC().testMode);
         winBattleTestButton.SetActive(GC().testMode && GC().GetGameState() == GameState.Playing);
     }

@@ -123,7 +123,7 @@ public class PostMatchSummaryMenu : BaseGameSystem
             // to prevent potential lag later.
             System.GC.Collect();
 
-            if (MS().campaignMenu.battleType == BattleType.Quest) {
+            if (MS().campaignMenu.battleType == BattleType.Normal) {
                 MS().ShowPostMatchCutscene();
             } else if (MS().campaignMenu.battleType == BattleType.Job) {
                 HideMenu();

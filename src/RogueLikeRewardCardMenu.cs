@@ -49,7 +49,7 @@ public class RogueLikeRewardCardMenu : BaseGameSystem
         List<Card> level1Pool = MS().rogueLikeMenu.rogueLikeDeckMenu.GetAllCardsForLevel(1);
         List<Card> level2Pool = MS().rogueLikeMenu.rogueLikeDeckMenu.GetAllCardsForLevel(2);
 
-        if (rewardType == RogueLikeRewardType.Card)
+        if (rewardType == RogueLikeRewardType.Normal)
         {
             //Remove sigils and skills as rewards
             foreach (Card c in level1Pool.ToArray())

@@ -9,10 +9,10 @@ public class RustBeetle1 : Ability
 {	
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		// Destroys the opponent's weapon only if it deals Normal or Slashing damage.
+		// Destroys the opponent's weapon only if it deals Piercing or Slashing damage.
 		if(targetCard is Hero && thisCard().controllingPlayer.GetOpponent().currentWeapon)
 		{
-			if(thisCard().controllingPlayer.GetOpponent().currentWeapon.damageType == DamageType.Normal || thisCard().controllingPlayer.GetOpponent().currentWeapon.damageType == DamageType.Slashing)
+			if(thisCard().controllingPlayer.GetOpponent().currentWeapon.damageType == DamageType.Piercing || thisCard().controllingPlayer.GetOpponent().currentWeapon.damageType == DamageType.Slashing)
 			{
 				thisCard().controllingPlayer.GetOpponent().DestroyCard(thisCard().controllingPlayer.GetOpponent().currentWeapon);
 			}

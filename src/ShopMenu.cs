@@ -198,7 +198,7 @@ public class ShopMenu : BaseGameSystem
 		cards.Add(selectedCard);
 		MS().heroMenu.AddCards(cards, false);
 
-		MS().heroMenu.AddGold(shop.GetGoldCostOfCard(selectedCard));
+		MS().heroMenu.AddGold(-shop.GetGoldCostOfCard(selectedCard));
 
 		shop.CardPurchased(selectedCard);
 

@@ -11,7 +11,7 @@ public class SkillAddUseToHolySymbolOnAttack : Ability
 	/// </summary>
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		using (List<Sigil>.Enumerator enumerator = this.thisCard().controllingPlayer.sigilsInPlay.GetEnumerator())
+		using (List<Sigil>.Enumerator enumerator = this.thisCard().controllingPlayer.sigilsInPlay.ConvertAll(c => (Sigil)c).GetEnumerator())
 		{
 			while (enumerator.MoveNext())
 			{

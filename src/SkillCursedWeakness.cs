@@ -24,7 +24,7 @@ public class SkillCursedWeakness : Ability
                 hero.RemoveCardEffect(cardEffect, null);
             }
         }
-        using (List<Creature>.Enumerator enumerator2 = hero.controllingPlayer.cardsInPlay.GetEnumerator())
+        using (List<Card>.Enumerator enumerator2 = hero.controllingPlayer.cardsInPlay.GetEnumerator())
         {
             while (enumerator2.MoveNext())
             {

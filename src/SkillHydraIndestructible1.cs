@@ -9,7 +9,7 @@ public class SkillHydraIndestructible1 : Ability
 	public override void AbilityFunction (AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
 		// Iterates a copy, so changes to cardsInPlay during the loop do not break enumeration.
-		Creature[] cardsInPlay = thisCard ().controllingPlayer.cardsInPlay.ToArray ();
+		Card[] cardsInPlay = thisCard ().controllingPlayer.cardsInPlay.ToArray ();
 		int mostLife = 0;
 		foreach (Creature creature in cardsInPlay) {
 			if (hydraHeadTemplates.Contains (creature.originalTemplate)) {

@@ -9,7 +9,7 @@ public class SkillHydraWildGrowth1 : Ability
 	public override void AbilityFunction (AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
 		List<Creature> currentHydraHeadTemplates = new List<Creature> ();
-		Creature[] cardsInPlay = thisCard ().controllingPlayer.cardsInPlay.ToArray ();
+		Card[] cardsInPlay = thisCard ().controllingPlayer.cardsInPlay.ToArray ();
 		foreach (Creature creature in cardsInPlay) {
 			if (hydraHeadTemplates.Contains (creature.originalTemplate)) {
 				currentHydraHeadTemplates.Add (creature);

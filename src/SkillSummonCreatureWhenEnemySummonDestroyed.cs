@@ -9,7 +9,7 @@ public class SkillSummonCreatureWhenEnemySummonDestroyed : Ability
             Card card = thisCard().controllingPlayer.CreateCardFromTemplate(creatureToSummon);
             // Each pass creates a fresh card from the template, so copies are independent; zero or
             // negative copiesToSummon summons nothing.
-            thisCard().controllingPlayer.SummonCreature((Creature)card, isMoving: false);
+            thisCard().controllingPlayer.SummonCreature((Creature)card, castFromDelayedZone: false);
         }
     }
     public override void OnCardDestroyed(CardDestroyedEvent gameEvent)
