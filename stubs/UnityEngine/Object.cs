@@ -198,8 +198,9 @@ namespace UnityEngine
 
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            var list = new List<T>();
-            Collect(tr, includeInactive, list);
+            // The object it is called on is always searched; inactive children only when asked.
+            var list = new List<T>(GetComponents<T>());
+            foreach (var child in tr.children.ToArray()) Collect(child, includeInactive, list);
             return list.ToArray();
         }
 
