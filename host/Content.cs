@@ -243,16 +243,16 @@ public static partial class Content
         We("Weapon Longsword", "Longsword", 3, 3, 3, DamageType.Slashing, WeaponType.Sword, false, 2);
 
         // Skills
-        Ab<Heal>(Sk("Skill Recuperate", "Recuperate", 1, 2, 1, "Restore 4 life to your hero.")).healAmount = 4;
-        var strike = Ab<DamageEnemyHero>(Sk("Skill Power Strike", "Power Strike", 1, 2, 1, "Deal 2 damage to the enemy hero."), offensive: true);
+        Ab<Heal>(Sk("Skill Recuperate", "Recuperate", 1, 2, 1, "Restore 4 life to your hero."), target: true).healAmount = 4;
+        var strike = Ab<DamageEnemyHero>(Sk("Skill Power Strike", "Power Strike", 1, 2, 1, "Deal 2 damage to the enemy hero."), target: true, offensive: true);
         strike.damageAmount = 2;
         strike.damageType = DamageType.Crushing;
-        Ab<AddArmorToHero>(Sk("Skill Iron Skin", "Iron Skin", 1, 2, 1, "Your hero gains 3 armour.")).armorAmount = 3;
-        Ab<DrawCards>(Sk("Skill Focus", "Focus", 2, 2, 1, "Draw a card.")).cardsToDraw = 1;
+        Ab<AddArmorToHero>(Sk("Skill Iron Skin", "Iron Skin", 1, 2, 1, "Your hero gains 3 armour."), target: true).armorAmount = 3;
+        Ab<DrawCards>(Sk("Skill Focus", "Focus", 2, 2, 1, "Draw a card."), target: true).cardsToDraw = 1;
         var lash = Ab<Damage>(Sk("Skill Flame Lash", "Flame Lash", 2, 2, 2, "Deal 2 fire damage."), target: true, offensive: true);
         lash.damageAmount = 2;
         lash.damageType = DamageType.Fire;
-        var call = Ab<SpawnCreature>(Sk("Skill Call Wolf", "Call Wolf", 2, 1, 2, "Summon a Grey Wolf."));
+        var call = Ab<SpawnCreature>(Sk("Skill Call Wolf", "Call Wolf", 2, 1, 2, "Summon a Grey Wolf."), target: true);
         call.creatureToSummon = (Creature)C("Creature Wolf");
         call.copiesToSummon = 1;
 

@@ -185,6 +185,7 @@ public abstract class World : IDisposable
         while (Ended == null)
         {
             WaitForMyTurn();
+            Assert.True(GC.GetCurrentRound() < 60, "the battle stalled (both decks spent, no fatigue)");
             var foe = P1.GetOpponent();
             foreach (var card in P1.cardsInHand.Concat(P1.skills).ToList())
                 if (Ended == null && (CC.cs.CanDragCard(card) || CC.cs.CanSelectSourceCard(card)))
