@@ -110,6 +110,9 @@ public static class MainSceneBuilder
             BuildGameWorld(cc.cs, gameRoot.transform);
             BuildGameUI(cc.cs, gameRoot.transform);
 
+            // The tutorial reads the game mode as a game is exited, so it is made (and hears
+            // GameExitedEvent) before MenuSystem, whose handler moves the mode back to Campaign.
+            Single<TutorialControl>("TutorialControl", overlay.transform);
             cc.ms = menuRoot.AddComponent<MenuSystem>();
             singles[typeof(MenuSystem)] = cc.ms;
             BuildMenus(cc.ms, menuRoot.transform, overlay.transform);
@@ -620,7 +623,7 @@ public static class MainSceneBuilder
             ms.notificationMenu = Single<NotificationMenu>("NotificationMenu", overlay);
             ms.confirmDialogueMenu = Single<ConfirmDialogueMenu>("ConfirmDialogueMenu", overlay);
             ms.choiceDialogueMenu = Single<ChoiceDialogueMenu>("ChoiceDialogueMenu", overlay);
-            var tutorial = Single<TutorialControl>("TutorialControl", overlay);
+            var tutorial = (TutorialControl)singles[typeof(TutorialControl)];
             tutorial.tutorialPointer = (RectTransform)Hidden("TutorialPointer", tutorial.transform).transform;
             tutorial.tutorialPointer2 = (RectTransform)Hidden("TutorialPointer2", tutorial.transform).transform;
         }
