@@ -63,8 +63,6 @@ namespace UnityEngine
         public static int height { get; set; } = 1080;
     }
 
-    public enum KeyCode { None = 0, Space = 32, Escape = 27, Return = 13 }
-
     public static class Input
     {
         static readonly bool[] held = new bool[3], down = new bool[3], up = new bool[3], wasHeld = new bool[3];
@@ -77,9 +75,6 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => held[button];
         public static bool GetMouseButtonDown(int button) => down[button];
         public static bool GetMouseButtonUp(int button) => up[button];
-        public static bool GetKeyDown(KeyCode key) => false;
-        public static bool GetKey(KeyCode key) => false;
-        public static int touchCount => 0;
 
         internal static void BeginFrame()
         {

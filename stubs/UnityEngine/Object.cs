@@ -44,8 +44,6 @@ namespace UnityEngine
             PlayerLoop.ScheduleDestroy(obj, Time.time + t);
         }
 
-        public static void DestroyImmediate(Object obj) => Lifecycle.DestroyNow(obj);
-
         public static void DontDestroyOnLoad(Object target)
         {
             var go = target is Component c ? c.gameObject : target as GameObject;
@@ -186,12 +184,6 @@ namespace UnityEngine
             return null;
         }
 
-        public bool TryGetComponent<T>(out T component)
-        {
-            component = GetComponent<T>();
-            return component != null;
-        }
-
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 
         public T GetComponentInChildren<T>(bool includeInactive = false) => GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
@@ -249,14 +241,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        public void SendMessage(string methodName) => BroadcastOn(this, methodName);
-
-        internal static void BroadcastOn(GameObject go, string methodName)
-        {
-            foreach (var c in go.components.ToArray())
-                if (c is MonoBehaviour mb) Messages.Call(mb, methodName);
-        }
     }
 
     public class Component : Object
@@ -269,12 +253,10 @@ namespace UnityEngine
         public bool CompareTag(string t) => go.tag == t;
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => go.TryGetComponent(out component);
         public T[] GetComponents<T>() => go.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-        public void SendMessage(string methodName) => go.SendMessage(methodName);
     }
 
     public class Behaviour : Component
@@ -288,7 +270,7 @@ namespace UnityEngine
             {
                 if (m_Enabled == value) return;
                 m_Enabled = value;
-                if (go != null && go.Live && this is MonoBehaviour mb && Lifecycle.Awoken(mb))
+                if (go != null && go.Live && this is MonoBehaviour mb && mb.awoken)
                     Messages.Call(mb, value ? "OnEnable" : "OnDisable");
             }
         }
@@ -338,8 +320,6 @@ namespace UnityEngine
             cache[(type, name)] = m;
             return m;
         }
-
-        internal static bool Has(MonoBehaviour mb, string name) => Find(mb.GetType(), name) != null;
 
         internal static void Call(MonoBehaviour mb, string name)
         {

@@ -137,7 +137,7 @@ namespace UnityEngine
         readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done, endOfFrame;
         object waitingFor;
-        float resumeTime, resumeRealtime;
+        float resumeTime;
         int lastFrame;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -162,10 +162,8 @@ namespace UnityEngine
             {
                 case null: return lastFrame < Time.frameCount;
                 case WaitForSeconds _: return Time.time + 1e-6f >= resumeTime;
-                case WaitForSecondsRealtime _: return Time.realtimeSinceStartup + 1e-6f >= resumeRealtime;
                 case Coroutine c: return c.done;
                 case AsyncOperation op: return op.isDone;
-                case CustomYieldInstruction cy: return !cy.keepWaiting;
                 default: return lastFrame < Time.frameCount;
             }
         }
@@ -195,9 +193,7 @@ namespace UnityEngine
                 if (current is IEnumerator nested) { stack.Push(nested); continue; }
                 waitingFor = current;
                 if (current is WaitForSeconds ws) resumeTime = Time.time + ws.seconds;
-                else if (current is WaitForSecondsRealtime wr) resumeRealtime = Time.realtimeSinceStartup + wr.seconds;
                 else if (current is WaitForEndOfFrame) { endOfFrame = true; waitingFor = null; }
-                else if (current is CustomYieldInstruction cy && !cy.keepWaiting) continue;
                 return;
             }
         }
@@ -209,39 +205,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) => this.seconds = seconds;
     }
 
-    public sealed class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float time) => seconds = time;
-    }
-
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction
-    {
-        public abstract bool keepWaiting { get; }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) => this.predicate = predicate;
-        public override bool keepWaiting => !predicate();
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) => this.predicate = predicate;
-        public override bool keepWaiting => predicate();
-    }
 
     /// <summary>Runs Awake/OnEnable/OnDisable/OnDestroy as objects are added, (de)activated and destroyed.</summary>
     internal static class Lifecycle
     {
         internal static int suspended;
-
-        internal static bool Awoken(MonoBehaviour mb) => mb.awoken;
 
         internal static void Added(Component c)
         {

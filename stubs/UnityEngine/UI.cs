@@ -47,7 +47,6 @@ namespace UnityEngine.UI
         public bool raycastTarget = true;
         public Material material;
         public RectTransform rectTransform => transform as RectTransform;
-        public void CrossFadeAlpha(float alpha, float duration, bool ignoreTimeScale) => color = new Color(color.r, color.g, color.b, alpha);
     }
 
     public class MaskableGraphic : Graphic { }
@@ -145,7 +144,6 @@ namespace UnityEngine.UI
         public void AddOptions(List<string> opts) { foreach (var o in opts) options.Add(new OptionData(o)); }
         public void AddOptions(List<OptionData> opts) => options.AddRange(opts);
         public void RefreshShownValue() { }
-        public void SetValueWithoutNotify(int input) => m_Value = input;
     }
 
     public class InputField : Selectable
