@@ -131,6 +131,7 @@ public class MainMenu : BaseGameSystem
         selectedSlot = -1;
         // After a delete no slot is current, so the list comes back with nothing highlighted.
         SC().currentSlotNum = -1;
+        PlayerPrefs.SetInt("currentSlotNum", SC().currentSlotNum);
 
         if (SC().AllSlotsEmpty())
         {

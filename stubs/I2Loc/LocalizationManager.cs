@@ -1,7 +1,7 @@
 // Stand-in for I2 Localization's LocalizationManager: terms come from the CSV resource "I2Languages"
 // (a TextAsset registered with Resources): a header row "Key,<language>,<language>,..." and one row
-// per term. GetTranslation gives the term's cell for CurrentLanguage; no term, no such language or
-// an empty cell gives null.
+// per term. GetTranslation gives the term's cell for CurrentLanguage; an empty cell falls back to the
+// first language with text for the term, as I2 does; no term, no such language or no text gives null.
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -34,8 +34,8 @@ namespace I2.Loc
             Load();
             if (Term == null || !terms.TryGetValue(Term, out var row)) return null;
             int column = languages.IndexOf(CurrentLanguage);
-            if (column < 0 || column >= row.Count) return null;
-            string cell = row[column];
+            if (column < 0) return null;
+            string cell = column < row.Count && !string.IsNullOrEmpty(row[column]) ? row[column] : row.Find(c => !string.IsNullOrEmpty(c));
             return string.IsNullOrEmpty(cell) ? null : cell;
         }
 

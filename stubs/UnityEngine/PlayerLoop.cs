@@ -1,6 +1,6 @@
 // Stand-in for Unity's player loop: stepped frame by frame by the host (or a test). Each frame:
 // time advances, pending Start, Update, Invoke/InvokeRepeating, coroutines, LateUpdate, the late
-// systems (LeanTween), end-of-frame coroutines, then delayed destroys. An exception in one message
+// systems (LeanTween), delayed destroys, then end-of-frame coroutines. An exception in one message
 // is logged and the frame goes on, as in Unity.
 using System;
 using System.Collections;
@@ -42,10 +42,10 @@ namespace UnityEngine
                 if (mb.started && !mb.destroyed && mb.enabled && mb.go.Live) Messages.Call(mb, "LateUpdate");
             try { lateSystems?.Invoke(); }
             catch (Exception ex) { Debug.LogException(ex); }
+            RunDestroys();
             foreach (var co in coroutines.ToArray())
                 if (co.endOfFrame && co.Alive()) { co.endOfFrame = false; co.Advance(); }
             coroutines.RemoveAll(c => c.done);
-            RunDestroys();
             Input.EndFrame();
         }
 

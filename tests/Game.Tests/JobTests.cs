@@ -42,6 +42,25 @@ public class JobTests : World
 
         Restart();
         MS.mainMenu.PlayGame();
+        MS.mainMenu.LoadGame(1); // a free slot: a new hero there
+        MS.characterCreationMenu.nameField.text = "Bella";
+        MS.characterCreationMenu.Confirm();
+        Run(0.5f);
+        Restart();
+        Assert.Equal("Bella", CC.sc.GetSlotNames()[1]);
+        MS.mainMenu.PlayGame();
+        MS.mainMenu.LoadGame(1);
+        MS.mainMenu.DeleteGame();
+        Run(0.5f);
+        MS.confirmDialogueMenu.ConfirmClicked();
+        Restart();
+        MS.mainMenu.PlayGame();
+        Run(0.1f);
+        Assert.False(MS.mainMenu.saveSlotsPlayButton.activeSelf); // no slot selected after a delete
+        Assert.False(MS.mainMenu.saveSlotsDeleteButton.activeSelf);
+
+        Restart();
+        MS.mainMenu.PlayGame();
         MS.mainMenu.LoadGame(0);
         MS.mainMenu.DeleteGame();
         Run(0.5f);
@@ -353,6 +372,15 @@ public class JobTests : World
         Click(reward.cardChoice0);
         reward.ConfirmChoice();
         Assert.Equal(cards + 1, deck.cardsInDeck.Count);
+        deck.CloseAndShowMap();
+        Run(1);
+        Assert.DoesNotContain(map.allButtons, b => b.mapPoint == null && b.pointButton.gameObject.activeSelf);
+        var next = map.allButtons.First(b => b.mapPoint != null && b.mapPoint.linkedBackPoints.Contains(map.playerCurrentPoint));
+        next.PlayerPressedMapPoint();
+        Run(1);
+        Assert.Same(next.mapPoint, map.playerCurrentPoint);
+        Assert.False(map.isActiveAndEnabled); // the point opened
+        NoExceptions();
 
         Restart();
         Store.StoreFront.MarkPurchasedForTest(IAPUnlockMenu.productId);
@@ -361,7 +389,7 @@ public class JobTests : World
         Assert.Equal(RogueLikeHeroStatus.Living, deck.rogueLikeHeroStatus);
         Assert.Equal(cards + 1, deck.cardsInDeck.Count);
         Assert.Equal(map.battle.goldRewarded, deck.currentGold);
-        Assert.Equal(0, MS.rogueLikeMenu.rogueLikeMap.playerCurrentPoint.col);
+        Assert.Equal(1, MS.rogueLikeMenu.rogueLikeMap.playerCurrentPoint.col);
         NoExceptions();
     }
 
@@ -465,6 +493,10 @@ public class JobTests : World
         Assert.Equal("遭遇", MS.encounterMenu.titleText.text);
         Assert.Equal("港湾镇", MS.encounterMenu.locationText.text);
         Assert.Equal("Road Bandits", MS.encounterMenu.battleNameText.text); // no term: the default
+        Assert.Equal("Bandits block the coast road out of Port Haven.", MS.encounterMenu.summaryText.text); // English only
+        MS.encounterMenu.ShowPreMatchCutScene();
+        Run(0.5f);
+        Assert.Equal("Hand over your purse traveller!", MS.csc.dialoguePanel.GetComponentInChildren<Text>().text);
 
         Restart();
         MS.mainMenu.PlayGame();
