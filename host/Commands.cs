@@ -1,12 +1,16 @@
 // Stands in for the screen, the mouse and Unity's EventSystem: with no screen, the player's
 // clicks come as typed lines, one a line, each echoed:
-//   call <Type>.<Method> [args] [@<object>]  calls the method on the active object of that type
-//                                            (the button's handler); args are numbers, true/false,
-//                                            text ("quoted" when it has spaces), enum names, or the
-//                                            name/path of an object whose component fits the
-//                                            parameter; @<object> picks one of several objects
+//   call <Type>.<Method> [args] [@<object>]  calls the public method on the active, enabled object
+//                                            of that type (the button's handler); args are numbers,
+//                                            true/false, text ("quoted" when it has spaces), enum
+//                                            names, or the name/path of an active object whose
+//                                            component fits the parameter; @<object> picks one of
+//                                            several objects. A handler that the scene wires to
+//                                            buttons runs only while such a button is active and
+//                                            interactable.
 //   pointer <down|up|click|enter|exit> <object name or path>
 //                                            the EventSystem's pointer event to that object's handlers
+//                                            (a click presses a Button)
 //                                            ("name#2": the second object of that name)
 //   mouse <x> <y>                            moves the pointer (screen pixels)
 //   wait <seconds>                           lets that much game time run
@@ -93,10 +97,9 @@ public class Commands
         var args = tokens.Skip(1).ToList();
 
         Component receiver = FindReceiver(type, target);
-        var candidates = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+        var candidates = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
             .Where(m => m.Name == methodName)
             .Where(m => m.GetParameters().Count(p => !p.IsOptional) <= args.Count && args.Count <= m.GetParameters().Length)
-            .OrderByDescending(m => m.IsPublic)
             .ToList();
         if (candidates.Count == 0)
             throw new MissingMethodException($"{type.Name} has no method {methodName} taking {args.Count} argument(s)");
@@ -113,6 +116,11 @@ public class Commands
             {
                 conversionError = ex;
                 continue;
+            }
+            if (!ButtonAvailable(receiver, method, values))
+            {
+                output.WriteLine($"The button for {type.Name}.{methodName} is not available.");
+                return;
             }
             object result = method.Invoke(receiver, values);
             if (method.ReturnType != typeof(void))
@@ -146,22 +154,27 @@ public class Commands
     {
         if (target != null)
         {
-            var go = FindObject(target, true);
+            var go = FindObject(target);
             if (go == null) throw new ArgumentException("no active object named " + target);
             var onTarget = go.GetComponent(type);
             for (var t = go.transform; onTarget == null && t != null; t = t.parent) onTarget = t.GetComponent(type);
-            if (onTarget == null) throw new ArgumentException($"{PathOf(go.transform)} has no {type.Name}");
+            if (onTarget == null || onTarget is Behaviour b && !b.enabled) throw new ArgumentException($"{PathOf(go.transform)} has no enabled {type.Name}");
             return onTarget;
         }
         var active = FindActive(type);
         if (active.Length > 0) return active[0];
-        // A button keeps calling its handler on a menu that is hidden (ShowQuestPanel on the
-        // hidden quest panel), so a hidden object of that type takes the call when it is the
-        // scene's only one.
-        var hidden = MainSceneBuilder.Roots.Where(r => r != null && r.transform != MainSceneBuilder.AssetsRoot)
-            .SelectMany(r => r.GetComponentsInChildren<Component>(true)).Where(type.IsInstanceOfType).ToArray();
-        if (hidden.Length == 1) return hidden[0];
-        throw new ArgumentException((hidden.Length == 0 ? "no object with a " : "no active object with a ") + type.Name);
+        throw new ArgumentException("no active object with a " + type.Name);
+    }
+
+    /// <summary>
+    /// A handler that the scene wires to buttons runs only while one of them, passing the same
+    /// arguments, is active and interactable.
+    /// </summary>
+    static bool ButtonAvailable(Component receiver, MethodInfo method, object[] values)
+    {
+        var wired = MainSceneBuilder.WiredButtons
+            .Where(w => w.handler.Target == (object)receiver && w.handler.Method.MethodHandle == method.MethodHandle).ToList();
+        return wired.Count == 0 || wired.Any(w => w.button != null && w.button.isActiveAndEnabled && w.button.interactable && w.arguments.SequenceEqual(values));
     }
 
     /// <summary>Active, enabled components of that type in the loaded scene.</summary>
@@ -200,15 +213,15 @@ public class Commands
         if (type == typeof(bool)) return bool.Parse(text);
         if (type.IsEnum) return Enum.Parse(type, text, true);
         if (type == typeof(GameObject))
-            return FindObject(text, false)?.gameObject ?? throw new ArgumentException("no object named " + text);
+            return FindObject(text) ?? throw new ArgumentException("no active object named " + text);
         if (typeof(Component).IsAssignableFrom(type))
         {
-            foreach (var go in FindObjects(text, false))
+            foreach (var go in FindObjects(text))
             {
                 var c = go.GetComponent(type);
                 if (c != null) return c;
             }
-            throw new ArgumentException($"no object named {text} with a {type.Name}");
+            throw new ArgumentException($"no active object named {text} with a {type.Name}");
         }
         throw new ArgumentException($"cannot pass '{text}' as {type.Name}");
     }
@@ -221,7 +234,7 @@ public class Commands
         if (space < 0) throw new ArgumentException("usage: pointer <down|up|click|enter|exit> <object name or path>");
         string kind = rest.Substring(0, space).ToLowerInvariant();
         string name = Unquote(rest.Substring(space + 1).Trim());
-        var go = FindObject(name, true);
+        var go = FindObject(name);
         if (go == null) throw new ArgumentException("no active object named " + name);
 
         var data = new PointerEventData(EventSystem.current);
@@ -294,30 +307,16 @@ public class Commands
     }
 
     /// <summary>
-    /// Objects whose name or path is the one given (a path may leave out its first parents);
-    /// "name#n" takes the n-th of them. Active scene objects first; with activeOnly false, then
-    /// inactive scene objects and the scene's templates.
+    /// Active scene objects whose name or path is the one given (a path may leave out its first
+    /// parents); "name#n" takes the n-th of them.
     /// </summary>
-    static IEnumerable<GameObject> FindObjects(string name, bool activeOnly)
+    static IEnumerable<GameObject> FindObjects(string name)
     {
         // "name#2" is the second object of that name or path.
         int hash = name.LastIndexOf('#');
         if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int nth) && nth >= 1)
-            return FindObjects(name.Substring(0, hash), activeOnly).Skip(nth - 1).Take(1);
-        return FindAll(name, activeOnly);
-    }
-
-    static IEnumerable<GameObject> FindAll(string name, bool activeOnly)
-    {
-        name = name.Trim('/');
-        var active = UnityEngine.Object.FindObjectsOfType<Transform>();
-        foreach (var match in Match(active, name)) yield return match.gameObject;
-        if (activeOnly) yield break;
-        var seen = new HashSet<Transform>(active);
-        var rest = new List<Transform>();
-        foreach (var root in MainSceneBuilder.Roots)
-            if (root != null) rest.AddRange(root.GetComponentsInChildren<Transform>(true).Where(t => !seen.Contains(t)));
-        foreach (var match in Match(rest, name)) yield return match.gameObject;
+            return FindObjects(name.Substring(0, hash)).Skip(nth - 1).Take(1);
+        return Match(UnityEngine.Object.FindObjectsOfType<Transform>(), name.Trim('/')).Select(t => t.gameObject);
     }
 
     static IEnumerable<Transform> Match(IEnumerable<Transform> transforms, string name)
@@ -330,7 +329,7 @@ public class Commands
             for (int i = 0; i < list.Count; i++) if (paths[i].EndsWith("/" + name) && list[i].name != name) yield return list[i];
     }
 
-    static GameObject FindObject(string name, bool activeOnly) => FindObjects(name, activeOnly).FirstOrDefault();
+    static GameObject FindObject(string name) => FindObjects(name).FirstOrDefault();
 
     // ---- text helpers ----
 

@@ -10,6 +10,7 @@ using System.Reflection;
 using DuloGames.UI;
 using PolyNav;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -24,6 +25,13 @@ public static class MainSceneBuilder
 
     /// <summary>Root of the last main scene's templates (prefabs), handed to Content.Fill.</summary>
     public static Transform AssetsRoot { get; private set; }
+
+    /// <summary>
+    /// The buttons of the last main scene whose onClick the builder wired, as the scene did: each
+    /// with its handler and the arguments the button passes.
+    /// </summary>
+    public static readonly List<(Button button, Delegate handler, object[] arguments)> WiredButtons =
+        new List<(Button, Delegate, object[])>();
 
     /// <summary>Build index 0 is the boot scene, 1 "Main Game Scene".</summary>
     public static void RegisterScenes()
@@ -68,6 +76,7 @@ public static class MainSceneBuilder
         public CentralControl Run()
         {
             Roots.Clear();
+            WiredButtons.Clear();
             var assetRoot = GameObject.CreatePrefab("Assets");
             assets = assetRoot.transform;
             AssetsRoot = assets;
@@ -122,6 +131,7 @@ public static class MainSceneBuilder
             Content.Fill(cc, assets);
             CompleteAfterContent(cc);
             BlankPass(true);
+            WireButtons(cc.ms, overlay.transform);
 
             foreach (var root in roots) root.SetActive(true);
             Roots.AddRange(roots);
@@ -1154,6 +1164,47 @@ public static class MainSceneBuilder
             for (int i = map.shopPoints.Count; i < map.shops.Count; i++)
                 map.shopPoints.Add(Point("ShopPoint" + i, 60 + 30 * i, -40, true));
             if (map.jobBoardPoint == null) map.jobBoardPoint = Point("JobBoardPoint", 120, 0, true);
+        }
+
+        // ---------------------------------------------------------------- button wiring
+
+        /// <summary>
+        /// The scene's onClick wiring of the buttons whose handler sits on an object that is hidden
+        /// when they are pressed, and of those the game shows or disables. Options open from the
+        /// main menu and from an overlay button, in menus and in a match.
+        /// </summary>
+        void WireButtons(MenuSystem ms, Transform overlay)
+        {
+            var qm = ms.campaignMenu.questMenu;
+            Wire(ms.campaignMenu.transform.Find("NavPanel/QuestsButton").GetComponent<Button>(), qm.ShowQuestPanel);
+            Wire(Add<Button>(ms.mainMenu.optionsButton), ms.optionsMenu.ShowMenu);
+            Wire(ButtonAt("OptionsButton", overlay, "Options"), ms.optionsMenu.ShowMenu);
+            Wire(ms.locationMenu.enterLocationButton, ms.locationMenu.EnterLocation);
+            Wire(ms.campaignMenu.shopMenu.buyButton, ms.campaignMenu.shopMenu.BuySelectedCard);
+            Wire(ms.campaignMenu.craftingMenu.craftButton, ms.campaignMenu.craftingMenu.CraftCard);
+            var levelPanel = ms.heroMenu.heroClassMenu.levelPanel;
+            Wire(levelPanel.levelUpButton, levelPanel.OnClick);
+            var ui = (GameUISystem)singles[typeof(GameUISystem)];
+            Wire(ui.endTurnButton, ui.EndTurnButtonPressed);
+            Wire(ms.arenaMenu.confirmSelectionButton, ms.arenaMenu.ConfirmSelection);
+            Wire(ms.arenaMenu.startMatchButton, ms.arenaMenu.StartBattle);
+            var rogueShop = ms.rogueLikeMenu.rogueLikeShopMenu;
+            Wire(rogueShop.buyButton, rogueShop.BuySelectedCard);
+            var classes = ms.rogueLikeMenu.rogueLikeClassChoiceMenu;
+            foreach (HeroClass heroClass in Enum.GetValues(typeof(HeroClass)))
+                Wire(classes.classButtonPanel.GetChild((int)heroClass).GetComponent<Button>(), classes.SelectClass, (int)heroClass);
+        }
+
+        static void Wire(Button button, UnityAction handler)
+        {
+            button.onClick.AddListener(handler);
+            WiredButtons.Add((button, handler, new object[0]));
+        }
+
+        static void Wire<T>(Button button, UnityAction<T> handler, T argument)
+        {
+            button.onClick.AddListener(() => handler(argument));
+            WiredButtons.Add((button, handler, new object[] { argument }));
         }
 
         // ---------------------------------------------------------------- the generic pass

@@ -437,6 +437,7 @@ public class HeroMenu : BaseGameSystem
     void FinishLevelling()
     {
         cardChoiceMenu.SetActive(false);
+        selectedChoice = null;
         SetLevelForClass(levellingClass, GetLevelForClass(levellingClass) + 1);
         AddCards(levellingDeck.startingCards, true);
         AddCards(cardsChosen, false);

@@ -1,5 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI) and events (UnityEngine.Events): components that keep
-// their state (text, sprite, value…) and fire their UnityEvents; nothing is drawn.
+// their state (text, sprite, value…) and fire their UnityEvents; a Button is pressed by a pointer
+// click; nothing is drawn.
 using System;
 using System.Collections.Generic;
 
@@ -85,10 +86,16 @@ namespace UnityEngine.UI
         public void Select() { }
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, EventSystems.IPointerClickHandler
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        /// <summary>A click runs onClick only while the button is active and interactable.</summary>
+        public void OnPointerClick(EventSystems.PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && interactable) onClick.Invoke();
+        }
     }
 
     public class Toggle : Selectable

@@ -139,6 +139,7 @@ public class JobTests : World
             Hero.ConfirmCardChoice();
             Run(0.5f);
         }
+        Hero.ConfirmCardChoice(); // once more, after the levelling: nothing left to confirm
         Assert.Equal(2, Hero.GetRecordedHeroTotalLevel());
         Assert.Equal(44, Hero.GetHeroHP());
         var saved = SavedHero(0);
@@ -179,7 +180,8 @@ public class JobTests : World
         NewWarrior();
         EnterPortHaven();
         var qm = MS.campaignMenu.questMenu;
-        qm.ShowQuestPanel();
+        Typed("pointer click QuestsButton"); // its handler sits on the hidden quest panel
+        Assert.True(qm.isActiveAndEnabled);
         qm.questSlotsPanel.GetComponentInChildren<QuestEntry>().OnTap();
         Run(0.1f);
         qm.questSlotsPanel.GetComponentInChildren<EncounterEntry>().OnTap();
@@ -238,9 +240,12 @@ public class JobTests : World
         Run(0.1f);
         Click(CanvasOf(shop.cardHolderPanel, "Equipment Buckler"));
         Assert.False(shop.buyButton.interactable); // 50 > 40
+        Assert.Contains("not available", Typed("call ShopMenu.BuySelectedCard"));
+        Click(shop.buyButton);
+        Assert.Equal(40, Hero.GetCurrentGold());
         Click(CanvasOf(shop.cardHolderPanel, "Spell Insight"));
         Assert.True(shop.buyButton.interactable);
-        shop.BuySelectedCard();
+        Click(shop.buyButton);
         Assert.Equal(10, Hero.GetCurrentGold());
         Assert.Contains(Hero.deckBuilder.cardsOwned, c => c.uniqueID == "Spell Insight");
         Assert.Contains("porthavenshopSpell Insight", CC.sc.saveProgress.cardsPurchased);
@@ -296,6 +301,11 @@ public class JobTests : World
     public void Unlock_GatesArenaAndRoguelikeWhileUnpaid()
     {
         Start();
+        // Typed: the gated menus are hidden, and the gated battle is no scene object to pass.
+        Typed("call ArenaMenu.ShowMenu", "call ArenaMenu.StartBattle", "call RogueLikeMenu.ShowDeckMenu", "call MenuSystem.StartCardGameTest sewerswamp");
+        Run(0.5f);
+        Assert.False(MS.arenaMenu.isActiveAndEnabled || MS.rogueLikeMenu.isActiveAndEnabled);
+        Assert.True(MS.isActiveAndEnabled); // no battle set up
         MS.ShowArenaMenu();
         Assert.True(MS.iAPUnlockMenu.isActiveAndEnabled);
         Assert.False(MS.arenaMenu.isActiveAndEnabled);

@@ -88,6 +88,15 @@ public abstract class World : IDisposable
         foreach (var h in c.GetComponents<IPointerClickHandler>()) h.OnPointerClick(new PointerEventData(null));
     }
 
+    /// <summary>Lines typed at the start, through the host's command reader; returns what it printed.</summary>
+    protected static string Typed(params string[] lines)
+    {
+        var output = new StringWriter();
+        var commands = new Commands(output);
+        foreach (var line in lines) commands.Run(line);
+        return output.ToString();
+    }
+
     /// <summary>Two taps within the double-tap window.</summary>
     protected static void DoubleTap(Component c)
     {
@@ -172,7 +181,7 @@ public abstract class World : IDisposable
     protected void EndTurn()
     {
         myTurn = false;
-        UnityEngine.Object.FindObjectOfType<GameUISystem>().EndTurnButtonPressed();
+        Click(UnityEngine.Object.FindObjectOfType<GameUISystem>().endTurnButton);
     }
 
     /// <summary>
