@@ -1179,6 +1179,10 @@ public static class MainSceneBuilder
             Wire(ms.campaignMenu.transform.Find("NavPanel/QuestsButton").GetComponent<Button>(), qm.ShowQuestPanel);
             Wire(Add<Button>(ms.mainMenu.optionsButton), ms.optionsMenu.ShowMenu);
             Wire(ButtonAt("OptionsButton", overlay, "Options"), ms.optionsMenu.ShowMenu);
+            Wire(Add<Button>(ms.optionsMenu.surrenderButton), ms.optionsMenu.Surrender);
+            Wire(Add<Button>(ms.optionsMenu.winBattleTestButton), ms.optionsMenu.WinGame);
+            Wire(Add<Button>(ms.mainMenu.saveSlotsPlayButton), ms.mainMenu.PlayGameSelectedSlot);
+            Wire(Add<Button>(ms.mainMenu.saveSlotsDeleteButton), ms.mainMenu.DeleteGame);
             Wire(ms.locationMenu.enterLocationButton, ms.locationMenu.EnterLocation);
             Wire(ms.campaignMenu.shopMenu.buyButton, ms.campaignMenu.shopMenu.BuySelectedCard);
             Wire(ms.campaignMenu.craftingMenu.craftButton, ms.campaignMenu.craftingMenu.CraftCard);

@@ -58,6 +58,7 @@ public class JobTests : World
         Run(0.1f);
         Assert.False(MS.mainMenu.saveSlotsPlayButton.activeSelf); // no slot selected after a delete
         Assert.False(MS.mainMenu.saveSlotsDeleteButton.activeSelf);
+        Assert.Contains("not available", Typed("call MainMenu.PlayGameSelectedSlot"));
 
         Restart();
         MS.mainMenu.PlayGame();
