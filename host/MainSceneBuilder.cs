@@ -131,7 +131,7 @@ public static class MainSceneBuilder
             Content.Fill(cc, assets);
             CompleteAfterContent(cc);
             BlankPass(true);
-            WireButtons(cc.ms, overlay.transform);
+            WireButtons(cc.ms);
 
             foreach (var root in roots) root.SetActive(true);
             Roots.AddRange(roots);
@@ -614,7 +614,7 @@ public static class MainSceneBuilder
             ms.levelUpReminder.SetActive(false);
             ms.earlyAcessScreen = BlankUi("EarlyAccessScreen", m);
 
-            ms.mainMenu = BuildMainMenu(m);
+            ms.mainMenu = BuildMainMenu(m, overlay);
             ms.characterCreationMenu = BuildCharacterCreationMenu(m);
             ms.heroMenu = BuildHeroMenu(m);
             ms.campaignMenu = BuildCampaignMenu(m);
@@ -638,7 +638,7 @@ public static class MainSceneBuilder
             tutorial.tutorialPointer2 = (RectTransform)Hidden("TutorialPointer2", tutorial.transform).transform;
         }
 
-        MainMenu BuildMainMenu(Transform m)
+        MainMenu BuildMainMenu(Transform m, Transform overlay)
         {
             var menu = Single<MainMenu>("MainMenu", m);
             var t = menu.transform;
@@ -647,7 +647,8 @@ public static class MainSceneBuilder
             menu.resumeButton = BlankUi("ResumeButton", t, "Resume");
             menu.resumeButton.SetActive(false);
             menu.quitButton = BlankUi("QuitButton", t, "Quit");
-            menu.optionsButton = BlankUi("OptionsButton", t, "Options");
+            // On the overlay, so the same button opens the options in menus and in a match.
+            menu.optionsButton = BlankUi("OptionsButton", overlay, "Options");
             menu.buttonHighlight = BlankUi("ButtonHighlight", t);
             menu.invisibleBlocker = BlankUi("InvisibleBlocker", t);
             menu.modeSelectPanel = BlankUi("ModeSelectPanel", t, "Choose a mode");
@@ -1170,20 +1171,36 @@ public static class MainSceneBuilder
 
         /// <summary>
         /// The scene's onClick wiring of the buttons whose handler sits on an object that is hidden
-        /// when they are pressed, and of those the game shows or disables. Options open from the
-        /// main menu and from an overlay button, in menus and in a match.
+        /// when they are pressed, and of those the game shows or disables.
         /// </summary>
-        void WireButtons(MenuSystem ms, Transform overlay)
+        void WireButtons(MenuSystem ms)
         {
             var qm = ms.campaignMenu.questMenu;
             Wire(ms.campaignMenu.transform.Find("NavPanel/QuestsButton").GetComponent<Button>(), qm.ShowQuestPanel);
+            Wire(qm.shopButton, qm.GoToShop);
+            Wire(qm.craftButton, qm.GoToCraftSpot);
             Wire(Add<Button>(ms.mainMenu.optionsButton), ms.optionsMenu.ShowMenu);
-            Wire(ButtonAt("OptionsButton", overlay, "Options"), ms.optionsMenu.ShowMenu);
             Wire(Add<Button>(ms.optionsMenu.surrenderButton), ms.optionsMenu.Surrender);
             Wire(Add<Button>(ms.optionsMenu.winBattleTestButton), ms.optionsMenu.WinGame);
+            // The testing panel's buttons, shown only in test mode.
+            var testing = ms.optionsMenu.testingPanel.transform;
+            Wire(ButtonAt("OpenAllQuestsButton", testing, "Open all quests"), ms.OpenAllQuests);
+            Wire(ButtonAt("GetAllRewardsButton", testing, "Get all rewards"), ms.GetAllRewards);
+            Wire(ButtonAt("ResetMemoryButton", testing, "Reset memory"), ms.ResetMemory);
+            Wire(ButtonAt("AddGoldButton", testing, "Add 100 gold"), ms.AddGold, 100);
+            Wire(ms.characterCreationMenu.hardModeToggleButton, ms.characterCreationMenu.ToggleDifficulty);
+            Wire(Add<Button>(ms.heroMenu.confirmChoiceButton), ms.heroMenu.ConfirmCardChoice);
             Wire(Add<Button>(ms.mainMenu.saveSlotsPlayButton), ms.mainMenu.PlayGameSelectedSlot);
             Wire(Add<Button>(ms.mainMenu.saveSlotsDeleteButton), ms.mainMenu.DeleteGame);
             Wire(ms.locationMenu.enterLocationButton, ms.locationMenu.EnterLocation);
+            var encounter = ms.encounterMenu;
+            Wire(Add<Button>(encounter.battleButton), encounter.ShowCutScene);
+            Wire(Add<Button>(encounter.replayButton), encounter.ShowCutScene);
+            Wire(Add<Button>(encounter.rebattleButton), encounter.ReBattlePressed);
+            Wire(Add<Button>(encounter.recipeImage), encounter.ReceipePressed);
+            var summary = ms.postMatchSummaryMenu;
+            Wire(Add<Button>(summary.buttonInventory), summary.PutInInventory);
+            Wire(ButtonAt("AddToDeckButton", summary.buttonInventory.transform, "Add to deck"), summary.AddToDeck);
             Wire(ms.campaignMenu.shopMenu.buyButton, ms.campaignMenu.shopMenu.BuySelectedCard);
             Wire(ms.campaignMenu.craftingMenu.craftButton, ms.campaignMenu.craftingMenu.CraftCard);
             var levelPanel = ms.heroMenu.heroClassMenu.levelPanel;
@@ -1194,6 +1211,11 @@ public static class MainSceneBuilder
             Wire(ms.arenaMenu.startMatchButton, ms.arenaMenu.StartBattle);
             var rogueShop = ms.rogueLikeMenu.rogueLikeShopMenu;
             Wire(rogueShop.buyButton, rogueShop.BuySelectedCard);
+            var rogueDeck = ms.rogueLikeMenu.rogueLikeDeckMenu;
+            Wire(Add<Button>(rogueDeck.cardRewardPanel.confirmButton), rogueDeck.cardRewardPanel.ConfirmChoice);
+            Wire(Add<Button>(rogueDeck.cardUpgradePanel.confirmButton), rogueDeck.cardUpgradePanel.ConfirmChoice);
+            var picker = ms.rogueLikeMenu.rogueLikeCardPickerMenu;
+            Wire(Add<Button>(picker.confirmButton), picker.ConfirmSelection);
             var classes = ms.rogueLikeMenu.rogueLikeClassChoiceMenu;
             foreach (HeroClass heroClass in Enum.GetValues(typeof(HeroClass)))
                 Wire(classes.classButtonPanel.GetChild((int)heroClass).GetComponent<Button>(), classes.SelectClass, (int)heroClass);

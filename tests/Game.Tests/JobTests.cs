@@ -189,7 +189,7 @@ public class JobTests : World
         RunUntil(() => MS.encounterMenu.isActiveAndEnabled, 20, "the encounter");
         var battle = MS.encounterMenu.battle;
         Assert.Equal("roadbandits", battle.battleID);
-        MS.encounterMenu.ShowCutScene();
+        Typed("pointer click BattleButton");
         WatchCutscene();
         PlayBattle();
         Assert.True(Ended.p1win);
@@ -199,7 +199,7 @@ public class JobTests : World
         Assert.Equal((20, 100), (Hero.GetCurrentGold(), Hero.heroSavedProgress.xp));
         Assert.Equal(2, Hero.deckBuilder.cardsOwned.Count(c => c.uniqueID == "Spell Fireball"));
         RunUntil(() => MS.postMatchSummaryMenu.rewardCard.gameObject.activeInHierarchy, 10, "the reward card");
-        MS.postMatchSummaryMenu.PutInInventory();
+        Typed("pointer click ButtonInventory");
         Run(1);
         Assert.False(MS.postMatchSummaryMenu.gameObject.activeSelf);
 
@@ -302,11 +302,13 @@ public class JobTests : World
     public void Unlock_GatesArenaAndRoguelikeWhileUnpaid()
     {
         Start();
-        // Typed: the gated menus are hidden, and the gated battle is no scene object to pass.
-        Typed("call ArenaMenu.ShowMenu", "call ArenaMenu.StartBattle", "call RogueLikeMenu.ShowDeckMenu", "call MenuSystem.StartCardGameTest sewerswamp");
+        // Typed: the gated menus are hidden, the gated battle is no scene object to pass, and the
+        // testing panel's buttons are shown only in test mode.
+        Typed("call ArenaMenu.ShowMenu", "call ArenaMenu.StartBattle", "call RogueLikeMenu.ShowDeckMenu", "call MenuSystem.StartCardGameTest sewerswamp", "call MenuSystem.GetAllRewards");
         Run(0.5f);
         Assert.False(MS.arenaMenu.isActiveAndEnabled || MS.rogueLikeMenu.isActiveAndEnabled);
         Assert.True(MS.isActiveAndEnabled); // no battle set up
+        Assert.Empty(Hero.deckBuilder.cardsOwned);
         MS.ShowArenaMenu();
         Assert.True(MS.iAPUnlockMenu.isActiveAndEnabled);
         Assert.False(MS.arenaMenu.isActiveAndEnabled);
@@ -381,7 +383,7 @@ public class JobTests : World
         var reward = MS.rogueLikeMenu.rogueLikeDeckMenu.cardRewardPanel;
         Assert.True(reward.isActiveAndEnabled);
         Click(reward.cardChoice0);
-        reward.ConfirmChoice();
+        Typed("pointer click RogueLikeRewardCardMenu/ConfirmButton");
         Assert.Equal(cards + 1, deck.cardsInDeck.Count);
         deck.CloseAndShowMap();
         Run(1);
@@ -451,7 +453,10 @@ public class JobTests : World
     {
         Start();
         var options = MS.optionsMenu;
-        options.ShowMenu();
+        // One Options button at the main menu opens the options.
+        Assert.Single(Typed("show").Split('\n'), line => line.EndsWith("OptionsButton/Text: Options"));
+        Typed("pointer click OptionsButton");
+        Assert.True(options.isActiveAndEnabled);
         options.musicVolumeSlider.value = 0.2f;
         options.ChangedVolume();
         options.gameSpeedSlider.value = 1f;
