@@ -14,8 +14,8 @@ public class ApplyCardEffectsToHeroAndAddArmor : ApplyCardEffects
             foreach (CardEffect cardEffect in cardEffects)
             {
                 character.ApplyCardEffect(cardEffect, this);
-                ((Hero)character).AddArmor(thisCard(), armorToAdd);
             }
+            ((Hero)character).AddArmor(thisCard(), armorToAdd);
         }
     }
     public override List<Card> CalculateTargets(Character target)

@@ -324,7 +324,7 @@ public class CardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUpHandler
 		// Does nothing when position, Euler rotation and scale are each already within 0.01 of the
 		// target. Otherwise every LeanTween tween on this object is cancelled first, so the new
 		// move replaces one still running.
-		if (Vector3.Distance(transform.position, pos) > 0.01f || Vector3.Distance(transform.rotation.eulerAngles, rot) > 0.01f || Vector3.Distance(transform.localScale, scale) > 0.01f)
+		if (Vector3.Distance(transform.position, pos) > 0.01f || Vector3.Distance(transform.rotation.eulerAngles, Quaternion.Euler(rot).eulerAngles) > 0.01f || Vector3.Distance(transform.localScale, scale) > 0.01f)
 		{
 			LeanTween.cancel(gameObject);
 			LeanTween.move(gameObject, pos, timing);

@@ -609,11 +609,11 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
                 // degree rotation, matching the two board sides.
                 if(cardRepresented.controllingPlayer == GC().player1)
                 {
-                    ob.transform.localPosition = Vector3.down * 60;
+                    ob.transform.localPosition += Vector3.down * 60;
                 }
                 else
                 {
-                    ob.transform.localPosition = Vector3.up * 60;
+                    ob.transform.localPosition += Vector3.up * 60;
                     ob.transform.rotation = Quaternion.Euler(0, 0, 180);
                 }
 

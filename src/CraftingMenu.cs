@@ -149,6 +149,7 @@ public class CraftingMenu : BaseGameSystem
         HideExpandedCard();
         // Every opening starts with an empty bench and all three filters on.
         craftCards.Clear();
+        RenderCraftButton();
         showOtherCards = true;
         showSkills = true;
         showWeapons = true;
@@ -519,6 +520,7 @@ public class CraftingMenu : BaseGameSystem
                 MS().heroMenu.AddCards(newCards);
                 // clear inventory and crafting panels
                 craftCards.Clear();
+                RenderCraftButton();
                 ClearInventoryPanel();
                 ClearCraftingPanel();
                 DrawInventoryCardList();

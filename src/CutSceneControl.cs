@@ -58,6 +58,9 @@ public class CutSceneControl : BaseGameSystem, IPointerClickHandler
         if (!GC().testMode && advanceTimer > 0 && !FindObjectOfType<TutorialControl>().HasDigestedMessageType(TutorialMessageType.TutorialComplete))
             return;
         Transform cutScenePainel = cutScene.transform;
+        // Once the scene has ended, clicks before the cleanup do nothing.
+        if (cutScenePainel.childCount <= currentStep)
+            return;
         currentStep++;
 
         // Past the last child, the scene ends. The panel is hidden, the end event fires, and

@@ -174,8 +174,8 @@ public class DeckBuilderMenu : BaseGameSystem
 			newButton.GetComponent<CardSlotPanel>().RenderCard(cardInDeck, GetCopiesOfCardInList(cardInDeck, cardsInDeck));
 		}
 		
-		// Height grows by 80 per card copy, not per row. For example, 12 cards give 960.
-		deckListTransform.GetComponent<RectTransform>().sizeDelta = new Vector2(deckListTransform.GetComponent<RectTransform>().sizeDelta.x, cardsInDeck.Count * 80);
+		// Height grows by 80 per row. For example, 12 distinct cards give 960.
+		deckListTransform.GetComponent<RectTransform>().sizeDelta = new Vector2(deckListTransform.GetComponent<RectTransform>().sizeDelta.x, uniqueCardList.Count * 80);
 		deckCardsText.text = cardsInDeck.Count.ToString();
 
 		DrawSavedDecks();
@@ -572,11 +572,11 @@ public class DeckBuilderMenu : BaseGameSystem
 
 		cardsInDeck.Clear();
 		skillsEquipped.Clear();
-		// Cards no longer owned are dropped, and the mixed slot list is split back into skills and
+		// Copies no longer owned are dropped, and the mixed slot list is split back into skills and
 		// deck cards by type.
 		foreach (Card card in deckToLoad)
 		{
-			if (cardsOwned.Contains(card))
+			if (GetCopiesOfCardInList(card, cardsInDeck) + GetCopiesOfCardInList(card, skillsEquipped) < GetCopiesOfCardInList(card, cardsOwned))
 			{
 				if (card is Skill)
 				{

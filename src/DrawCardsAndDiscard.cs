@@ -10,8 +10,9 @@ public class DrawCardsAndDiscard : Ability {
 		{
 			thisCard().controllingPlayer.DrawACard();
 		}
-		// After drawing, discards from the front of the hand, one card per pass.
-		for(int i=0; i<cardsToDiscard; i++)
+		// After drawing, discards from the front of the hand, one card per pass, until the hand is
+		// empty.
+		for(int i=0; i<cardsToDiscard && thisCard().controllingPlayer.cardsInHand.Count > 0; i++)
 		{
 			thisCard().controllingPlayer.DiscardCard(thisCard().controllingPlayer.cardsInHand[0]);
 		}

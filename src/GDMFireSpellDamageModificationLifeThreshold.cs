@@ -16,13 +16,13 @@ public class GDMFireSpellDamageModificationLifeThreshold : GlobalDamageModificat
 		bool isCounter
 	) {
 		// && binds tighter than ||, so this passes when either the own-source pairing or the
-		// enemy-target pairing holds.
+		// enemy-source pairing holds.
 		if 
 		(
 			this.affectsOwnCharactersDamage == true
 			&& sourceCard.controllingPlayer == this.thisCard().controllingPlayer
 			|| this.affectsEnemyCharactersDamage == true
-			&& targetCard.controllingPlayer == this.thisCard().controllingPlayer
+			&& sourceCard.controllingPlayer != this.thisCard().controllingPlayer
 		) {
 			if ( this.cardType == CardType.Any || sourceCard.GetType().Name == this.cardType.ToString() )
 			{

@@ -23,7 +23,7 @@ public class GlobalDamageModification : CardEffect {
 			this.affectsOwnCharactersDamage == true
 			&& sourceCard.controllingPlayer == this.thisCard().controllingPlayer
 			|| this.affectsEnemyCharactersDamage == true
-			&& targetCard.controllingPlayer == this.thisCard().controllingPlayer
+			&& sourceCard.controllingPlayer != this.thisCard().controllingPlayer
 		) {
 			// The source's runtime class name is compared with the enum name, so those names must
 			// match exactly.

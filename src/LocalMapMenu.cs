@@ -93,10 +93,10 @@ public class LocalMapMenu : BaseGameSystem
             
             // The icon is only added when the image has no children, so rendering again does not
             // stack icons. The base image is made transparent so only the hero icon shows.
-            if (encounterPoints[i].GetComponentInChildren<Image>().transform.childCount == 0)
+            if (encounterPoints[i].GetComponentInChildren<Image>(true).transform.childCount == 0)
             {
-                encounterPoints[i].GetComponentInChildren<Image>().color = new Color(0f, 0f, 0f, 0f);
-                GameObject encounterIconPopout = Instantiate(MS().encounterMenu.encounterIcon.gameObject, encounterPoints[i].GetComponentInChildren<Image>().transform);
+                encounterPoints[i].GetComponentInChildren<Image>(true).color = new Color(0f, 0f, 0f, 0f);
+                GameObject encounterIconPopout = Instantiate(MS().encounterMenu.encounterIcon.gameObject, encounterPoints[i].GetComponentInChildren<Image>(true).transform);
                 encounterIconPopout.transform.localScale = Vector3.one * 0.7f;
 
                 encounterIconPopout.GetComponent<Image>().sprite = encounters[i].deck2.hero.GetSprite();

@@ -4,11 +4,8 @@ public class ModifyAttackRangeOnlyTimesClassLevel : ModifyAttack {
     public HeroClass heroClassMultiplier;
     public override int GetModifiedAmount (Character defender = null) {
 		if (this.thisCard().controllingPlayer.currentWeapon && this.thisCard().controllingPlayer.currentWeapon.isRanged) {
-            // The bonus applies only when the controller is GC().player1; otherwise it is 0.
-            if (this.thisCard().controllingPlayer == GC().player1) {
-               // Example: modifiedDamage 2 at class level 3 gives 6.
-               return this.modifiedDamage * this.thisCard().controllingPlayer.GetHero().GetLevelForClass(this.heroClassMultiplier);
-            }
+            // Example: modifiedDamage 2 at class level 3 gives 6.
+            return this.modifiedDamage * this.thisCard().controllingPlayer.GetHero().GetLevelForClass(this.heroClassMultiplier);
         }
         return 0;
 	}

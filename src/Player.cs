@@ -296,6 +296,12 @@ public class Player : BaseGameSystem
 			RemoveDelayCard(cardToRemove);
 		}
 
+		if (currentWeapon == cardToRemove)
+		{
+			currentWeapon = null;
+			GC().Bus.Publish(new CardStatusChangedEvent(this.GetHero()));
+		}
+
 		//If this card is in play
 		if (cardsInPlay.Contains(cardToRemove))
 		{
@@ -316,6 +322,11 @@ public class Player : BaseGameSystem
 		{
 			cardsInDeck.Remove(cardToRemove);
 			GC().Bus.Publish(new CardRemovedFromDeckEvent(this, cardToRemove));
+		}
+
+		if (cardsInDiscardPile.Contains(cardToRemove))
+		{
+			cardsInDiscardPile.Remove(cardToRemove);
 		}
 
 		//Remove all universal card statuses like bleed
@@ -889,6 +900,11 @@ public class Player : BaseGameSystem
 	//puts a card back to the specified pos in the deck
 	public void PutCardIntoDeck(Card card, int indexPos)
 	{
+		if (cardsInHand.Contains(card))
+		{
+			RemoveHandCard(card);
+		}
+
 		if (delayedCard == card)
 		{
 			RemoveDelayCard(card);

@@ -86,7 +86,11 @@ public class QuestMenu : BaseGameSystem {
         }
 
         foreach(string battleString in savedProgress.battleStringsCompleted) {
-            completedBattles.Add(GetBattleByString(battleString));
+            BattleDefinition bd = GetBattleByString(battleString);
+            // Saved IDs with no matching battle are skipped.
+            if(bd) {
+                completedBattles.Add(bd);
+            }
         }
 
         // Unlocks are derived again from completed battles, so quests they open return even if

@@ -416,6 +416,7 @@ public class RogueLikeDeckMenu : BaseGameSystem
         GC().Bus.Publish(new ConfirmationShownEvent("You are about to retire and start a new Hero. Are you sure?", () =>
         {
             rogueLikeHeroStatus = RogueLikeHeroStatus.Retired;
+            SaveRogueLikeProgress();
             StartNewCharacter();
         }));
     }

@@ -23,6 +23,11 @@ public class RogueLikeEventStepDevilDeal : RogueLikeEventStep
                     break;
                 }
             }
+            // With no upgradable card in the deck there is no deal, and the event just advances.
+            if (cardToUpgrade.upgradeCards.Count == 0)
+            {
+                return true;
+            }
             Card upgradedCard = cardToUpgrade.upgradeCards[Random.Range(0, cardToUpgrade.upgradeCards.Count)];
             List<Card> rewardCards = new List<Card>();
             rewardCards.Add(upgradedCard);
@@ -31,13 +36,14 @@ public class RogueLikeEventStepDevilDeal : RogueLikeEventStep
             MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck.AddRange(rewardCards);
             MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck.RemoveAt
                 (MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck.IndexOf(cardToUpgrade));
-            MS().rogueLikeMenu.rogueLikeEventMenu.SaveProgress();
             MS().rogueLikeMenu.rogueLikeEventMenu.ShowRewardCards(rewardCards, "Upgraded Card in your Deck");
             // Life drops by 15% of max, floored, never below 1. Example: life 30, max 40 gives 30
             // - 6 = 24; life 5, max 40 gives -1, raised to 1.
             int lastDamage = Mathf.Max(1, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() -
                         MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.maxLife * 0.15f));
             MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(lastDamage);
+            // Saved once the life is paid, so the upgrade is never kept without its price.
+            MS().rogueLikeMenu.rogueLikeEventMenu.SaveProgress();
             GC().Bus.Publish(new NotificationShownEvent("You were reduced to " + MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() + " life!"));
             return false;
         }

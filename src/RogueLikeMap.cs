@@ -648,6 +648,7 @@ public class RogueLikeMap : BaseGameSystem
                         }
                         else if (roll <= 35)
                         {
+                            HideMenu();
                             MS().rogueLikeMenu.rogueLikeShopMenu.ShowMenu();
                         }
                         else if (roll <= 40)

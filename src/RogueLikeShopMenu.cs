@@ -99,7 +99,7 @@ public class RogueLikeShopMenu : BaseGameSystem
             if (c is Spell)
                 level2Pool.Remove(c);
         }
-        int numberOfHighLevelCards = Mathf.Max(4, 1 + MS().rogueLikeMenu.rogueLikeMap.seasonsCompleted);
+        int numberOfHighLevelCards = Mathf.Min(4, 1 + MS().rogueLikeMenu.rogueLikeMap.seasonsCompleted);
         for (int i = 0; i < 4; i++)
         {
             //Pity factor

@@ -1,11 +1,22 @@
 using System;
+using System.Collections.Generic;
 
 public class SigilAmplification1 : Damage
 {
     private Character newTarget;
+    /// <summary>
+    /// Characters hit and the spells' damage types, oldest first; each stacked trigger takes the
+    /// oldest.
+    /// </summary>
+    private List<Character> newTargets = new List<Character>();
+    private List<DamageType> damageTypes = new List<DamageType>();
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
+        newTarget = newTargets[0];
+        newTargets.RemoveAt(0);
+        damageType = damageTypes[0];
+        damageTypes.RemoveAt(0);
         // The damaged character may have left play before this trigger resolves.
         if (newTarget.IsInPlay())
         {
@@ -24,8 +35,8 @@ public class SigilAmplification1 : Damage
         {
             // The repeat hit goes to the same character with the spell's damage type. Spell hits
             // of zero never trigger it.
-            newTarget = (Character)gameEvent.defenderCard;
-            damageType = gameEvent.damageType;
+            newTargets.Add((Character)gameEvent.defenderCard);
+            damageTypes.Add(gameEvent.damageType);
             GC().StackTrigger(this);
         }
     }

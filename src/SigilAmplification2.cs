@@ -1,16 +1,19 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SigilAmplification2 : Ability
 {
     /// <summary>
-    /// Holds the most recent spell drawn or returned, read when the stacked trigger resolves.
+    /// Spells drawn or returned, oldest first; each stacked trigger takes the oldest.
     /// </summary>
-    private Spell spellInHand;
+    private List<Spell> spellsInHand = new List<Spell>();
     public int costModification;
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
+        Spell spellInHand = spellsInHand[0];
+        spellsInHand.RemoveAt(0);
         // Skipped if the spell has left the hand before the trigger resolves.
         if (spellInHand.controllingPlayer.cardsInHand.Contains(spellInHand))
         {
@@ -42,7 +45,7 @@ public class SigilAmplification2 : Ability
             && gameEvent.card is Spell 
             && ((Sigil)thisCard()).IsInPlay())
         {
-            spellInHand = (Spell)gameEvent.card;
+            spellsInHand.Add((Spell)gameEvent.card);
             GC().StackTrigger(this);
         }
     }
@@ -53,7 +56,7 @@ public class SigilAmplification2 : Ability
             && gameEvent.card is Spell
             && ((Sigil)thisCard()).IsInPlay())
         {
-            spellInHand = (Spell)gameEvent.card;
+            spellsInHand.Add((Spell)gameEvent.card);
             GC().StackTrigger(this);
         }
     }

@@ -23,7 +23,7 @@ public class SigilThievingCounter1 : Ability
         {
             // Captured when the opponent's hero counter-attacks and read when the trigger
             // resolves.
-            oldWeapon = thisCard().controllingPlayer.currentWeapon;
+            oldWeapon = thisCard().controllingPlayer.GetOpponent().currentWeapon;
             GC().StackTrigger(this);
         }
     }

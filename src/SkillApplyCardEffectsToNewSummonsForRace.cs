@@ -20,9 +20,9 @@ public class SkillApplyCardEffectsToNewSummonsForRace : Ability
             {
                 target.ApplyCardEffect(cardEffect, this);
             }
-            // Dequeues it so the next trigger targets the next summon.
-            summons.Remove(targetCard);
         }
+        // Dequeues it, in play or not, so the next trigger targets the next summon.
+        summons.Remove(targetCard);
     }
 
     public override List<Card> CalculateTargets(Character target = null)

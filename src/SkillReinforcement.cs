@@ -1,12 +1,15 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SkillReinforcement : Ability 
 {
-	private int armorToAdd;
+	// Damage amounts, oldest first; each stacked trigger takes the oldest.
+	private List<int> armorToAdd = new List<int>();
 
 	public override void AbilityFunction (AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		thisCard ().controllingPlayer.GetHero ().AddArmor (thisCard(), armorToAdd);
+		thisCard ().controllingPlayer.GetHero ().AddArmor (thisCard(), armorToAdd[0]);
+		armorToAdd.RemoveAt (0);
 	}
 
 	public override void OnCharacterDamaged (CharacterDamagedEvent gameEvent)
@@ -14,7 +17,7 @@ public class SkillReinforcement : Ability
 		// Armour equals damage dealt by a friendly card in play; counter-attack damage is
 		// excluded.
 		if (thisCard ().controllingPlayer.cardsInPlay.Contains (gameEvent.attackerCard) && !gameEvent.isCounterAttack) {
-			armorToAdd = gameEvent.amount;
+			armorToAdd.Add (gameEvent.amount);
 			GC ().StackTrigger (this);
 		}
 	}

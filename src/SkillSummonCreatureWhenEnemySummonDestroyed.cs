@@ -14,9 +14,9 @@ public class SkillSummonCreatureWhenEnemySummonDestroyed : Ability
     }
     public override void OnCardDestroyed(CardDestroyedEvent gameEvent)
     {
-        // Only cards controlled by another player trigger this, so destroying the owner's own
-        // cards does not.
-        if (gameEvent.card.controllingPlayer != thisCard().controllingPlayer)
+        // Only summons controlled by another player trigger this, so destroying the owner's own
+        // cards, or an enemy weapon or sigil, does not.
+        if (gameEvent.card is Creature && gameEvent.card.controllingPlayer != thisCard().controllingPlayer)
         {
             GC().StackTrigger(this);
         }

@@ -1,17 +1,21 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class SkillSummoningPower : Ability
 {
     /// <summary>
-    /// Holds the most recently summoned friendly creature. It is read when the trigger resolves.
+    /// Friendly creatures summoned, oldest first; each stacked trigger takes the oldest.
     /// </summary>
+    private List<Creature> summons = new List<Creature>();
     private Creature creatureTargeted;
     public int amountToAdd;
     public int amountOfLifeToAdd;
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
+        this.creatureTargeted = this.summons[0];
+        this.summons.RemoveAt(0);
         // The creature may have left play between the summon and resolution.
         if (this.creatureTargeted.IsInPlay())
         {
@@ -33,7 +37,7 @@ public class SkillSummoningPower : Ability
     {
         if (gameEvent.playerWhoSummoned == this.thisCard().controllingPlayer)
         {
-            this.creatureTargeted = gameEvent.creature;
+            this.summons.Add(gameEvent.creature);
             base.GC().StackTrigger(this);
         }
     }

@@ -6,23 +6,24 @@ public class SkillSweepingStrikes : Ability
 {
     private Card defender;
     private int damageAmount;
+    private DamageType damageType;
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt((float)this.damageAmount / 2f), this.thisCard().controllingPlayer.currentWeapon.damageType);
+        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt((float)this.damageAmount / 2f), this.damageType);
     }
 
     public override List<Card> CalculateTargets(Character target = null)
     {
         List<Card> list = new List<Card>();
         // Targets are the cards directly left and right of the defender in its controller's play
-        // list. An edge position yields only one neighbour.
+        // list. An edge position yields only one neighbour, and a defender gone from play none.
         int num = this.defender.controllingPlayer.cardsInPlay.IndexOf(this.defender);
         if (num - 1 >= 0)
         {
             list.Add(this.defender.controllingPlayer.cardsInPlay[num - 1]);
         }
-        if (num + 1 < this.defender.controllingPlayer.cardsInPlay.Count)
+        if (num >= 0 && num + 1 < this.defender.controllingPlayer.cardsInPlay.Count)
         {
             list.Add(this.defender.controllingPlayer.cardsInPlay[num + 1]);
         }
@@ -38,6 +39,8 @@ public class SkillSweepingStrikes : Ability
         {
             this.defender = gameEvent.defenderCard;
             this.damageAmount = gameEvent.amount;
+            // The weapon's type is kept, as the weapon may be gone when the trigger resolves.
+            this.damageType = this.thisCard().controllingPlayer.currentWeapon.damageType;
             base.GC().StackTrigger(this);
         }
     }

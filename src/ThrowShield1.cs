@@ -16,8 +16,9 @@ public class ThrowShield1 : Damage
                 // durability. A durability of 3 deals 3.
                 damageAmount = thisCard().controllingPlayer.currentWeapon.GetCurrentDurability();
             }
-            // Zero damage skips both the hit and the loss of weapon duration.
-            if(damageAmount > 0)
+            // Zero damage, or no weapon left to throw, skips both the hit and the loss of weapon
+            // duration.
+            if(damageAmount > 0 && thisCard().controllingPlayer.currentWeapon)
             {
                 
                 ((Character)targetCard).TakeDamageFrom(thisCard(), damageAmount, damageType);

@@ -13,7 +13,7 @@ public class WeaponRegainUse : CardEffect {
 	}
 
 	 public override void OnCharacterDamaged (CharacterDamagedEvent gameEvent) {
-	 	 if (this.afterCounterOnly || ( gameEvent.attackerCard == this.thisCard().controllingPlayer.GetHero() && gameEvent.isCounterAttack )) {
+	 	 if (!this.afterCounterOnly || ( gameEvent.attackerCard == this.thisCard().controllingPlayer.GetHero() && gameEvent.isCounterAttack )) {
 			GC().StackTrigger (this);
 		}
 	}
