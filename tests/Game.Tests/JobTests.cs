@@ -106,8 +106,13 @@ public class JobTests : World
         Run(0.5f);
         Assert.StartsWith("You set out from Port Haven", dialogue.text);
         Run(3);
+        int ended = 0;
+        GC.Bus.Subscribe<CutSceneEndedEvent>(e => ended++);
         Click(MS.csc);
+        PlayerLoop.Step();
+        Click(MS.csc); // again, before the ended scene is cleared away
         Run(1);
+        Assert.Equal(1, ended);
         Assert.False(MS.csc.gameObject.activeSelf);
         Assert.Equal(0, MS.csc.cutsceneHolder.childCount);
         Assert.True(Hero.heroClassMenu.gameObject.activeInHierarchy);
