@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 public class SigilAmplification1 : Damage
 {
-    private Character newTarget;
     /// <summary>
     /// Characters hit and the spells' damage types, oldest first; each stacked trigger takes the
     /// oldest.
@@ -13,7 +12,7 @@ public class SigilAmplification1 : Damage
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        newTarget = newTargets[0];
+        Character newTarget = newTargets[0];
         newTargets.RemoveAt(0);
         damageType = damageTypes[0];
         damageTypes.RemoveAt(0);

@@ -8,27 +8,26 @@ public class SkillSummoningPower : Ability
     /// Friendly creatures summoned, oldest first; each stacked trigger takes the oldest.
     /// </summary>
     private List<Creature> summons = new List<Creature>();
-    private Creature creatureTargeted;
     public int amountToAdd;
     public int amountOfLifeToAdd;
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        this.creatureTargeted = this.summons[0];
+        Creature creatureTargeted = this.summons[0];
         this.summons.RemoveAt(0);
         // The creature may have left play between the summon and resolution.
-        if (this.creatureTargeted.IsInPlay())
+        if (creatureTargeted.IsInPlay())
         {
             if (this.amountToAdd > 0)
             {
-                this.creatureTargeted.AddAttack(this.amountToAdd);
+                creatureTargeted.AddAttack(this.amountToAdd);
             }
             if (this.amountOfLifeToAdd > 0)
             {
                 // Max and current life rise by the same amount, so any damage already taken is
                 // kept.
-                this.creatureTargeted.maxLife += this.amountOfLifeToAdd;
-                this.creatureTargeted.SetCurrentLife(this.creatureTargeted.GetCurrentLife() + this.amountOfLifeToAdd);
+                creatureTargeted.maxLife += this.amountOfLifeToAdd;
+                creatureTargeted.SetCurrentLife(creatureTargeted.GetCurrentLife() + this.amountOfLifeToAdd);
             }
         }
     }
