@@ -1,4 +1,4 @@
-// Stands in for the missing main scene's content (part 2): hero levels, campaign, job board, arena,
+// Stands in for the missing main scene's content: hero levels, campaign, job board, arena,
 // puzzle, roguelike and the I2 language sheet. See Content.cs.
 using System;
 using System.Collections.Generic;
