@@ -10,10 +10,10 @@ public class AnimationEffect : BaseGameSystem
     /// Clones this object at the canvas position and rotation, then destroys the clone after
     /// destroyTime seconds.
     /// </summary>
-    public void CreateAnimationOverCardCanvas(Transform cctrans)
+    public void CreateAnimationOverCardCanvas(Transform cardCanvasTransform)
     {
-        GameObject go = Instantiate(this.gameObject, cctrans.position, Quaternion.identity);
-        go.transform.rotation = cctrans.rotation;
-        Destroy(go, destroyTime);
+        GameObject animationInstance = Instantiate(this.gameObject, cardCanvasTransform.position, Quaternion.identity);
+        animationInstance.transform.rotation = cardCanvasTransform.rotation;
+        Destroy(animationInstance, destroyTime);
     }
 }

@@ -596,33 +596,33 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
                 // The hero spins a full turn around Y while firing.
                 LeanTween.rotateAround(this.gameObject, Vector3.up, 360, 0.7f).setEaseInOutSine();
 
-                GameObject ob = Instantiate(rangedAttackPrefab, CS().boardItems);
-                ob.transform.position = transform.position;
+                GameObject projectile = Instantiate(rangedAttackPrefab, CS().boardItems);
+                projectile.transform.position = transform.position;
                 CardOnBoardCanvas targetCardOnBoard = CS().GetCardOnBoardCanvasForCard(gameEvent.targetCard);
                 Vector3 difference = targetCardOnBoard.transform.position - transform.position;
                 // Subtracting 90 degrees makes the prefab's up axis point at the target.
                 Quaternion rotation = Quaternion.AngleAxis(Mathf.Atan2(difference.y, difference.x) * Mathf.Rad2Deg - 90, Vector3.forward);
                 
-                ob.transform.rotation = rotation;
+                projectile.transform.rotation = rotation;
 
                 // Player 1's projectile starts below and player 2's starts above with a fixed 180
                 // degree rotation, matching the two board sides.
                 if(cardRepresented.controllingPlayer == GC().player1)
                 {
-                    ob.transform.localPosition += Vector3.down * 60;
+                    projectile.transform.localPosition += Vector3.down * 60;
                 }
                 else
                 {
-                    ob.transform.localPosition += Vector3.up * 60;
-                    ob.transform.rotation = Quaternion.Euler(0, 0, 180);
+                    projectile.transform.localPosition += Vector3.up * 60;
+                    projectile.transform.rotation = Quaternion.Euler(0, 0, 180);
                 }
 
-                LeanTween.move(ob, targetCardOnBoard.transform.position, 0.25f).setOnComplete(()=>{
+                LeanTween.move(projectile, targetCardOnBoard.transform.position, 0.25f).setOnComplete(()=>{
                     // Find returns null if the prefab has no "Trails" child, and the next line
                     // would then throw.
-                    Transform trails = ob.transform.Find("Trails"); // Detach the trails so they outlive the projectile briefly
-                    trails.parent = ob.transform.parent;
-                    Destroy(ob);
+                    Transform trails = projectile.transform.Find("Trails"); // Detach the trails so they outlive the projectile briefly
+                    trails.parent = projectile.transform.parent;
+                    Destroy(projectile);
                     Destroy(trails.gameObject, 0.25f);
                 });
 
@@ -655,18 +655,18 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
 
                     // Spawned when the attacker arrives, offset 60 units toward the attacker's
                     // side.
-                    GameObject ob = Instantiate(meleeAttackPrefab, CS().boardItems);
-                    ob.transform.position = targetCardOnBoard.transform.position;
+                    GameObject attackEffect = Instantiate(meleeAttackPrefab, CS().boardItems);
+                    attackEffect.transform.position = targetCardOnBoard.transform.position;
                     if(cardRepresented.controllingPlayer == GC().player1)
                     {
-                        ob.transform.position += Vector3.down * 60;
+                        attackEffect.transform.position += Vector3.down * 60;
                     }
                     else
                     {
-                        ob.transform.position += Vector3.up * 60;
-                        ob.transform.rotation = Quaternion.Euler(0, 0, 180);
+                        attackEffect.transform.position += Vector3.up * 60;
+                        attackEffect.transform.rotation = Quaternion.Euler(0, 0, 180);
                     }
-                    Destroy(ob, 3);
+                    Destroy(attackEffect, 3);
                     
                 });
                 
@@ -719,9 +719,9 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
             LeanTween.delayedCall(0.7f, ()=>{
 
                 // Offensive effects play the negative animation, and all others the positive one.
-                GameObject obj = Instantiate(gameEvent.cardEffect.aiHintOffensive ? CS().negativeEffectAnimationPrefab : CS().positiveEffectAnimationPrefab, CS().boardItems);
-                obj.transform.position = transform.position;
-                Destroy(obj, 3);
+                GameObject effectAnimation = Instantiate(gameEvent.cardEffect.aiHintOffensive ? CS().negativeEffectAnimationPrefab : CS().positiveEffectAnimationPrefab, CS().boardItems);
+                effectAnimation.transform.position = transform.position;
+                Destroy(effectAnimation, 3);
 
             });
         }

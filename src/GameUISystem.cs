@@ -115,9 +115,9 @@ public class GameUISystem : BaseGameSystem
 		endTurnButtonHighlight.SetActive(false);
 
 		// destroys old card logs (useful if you quick end the battle, and play a new one in the same session)
-		foreach (Transform card in cardLogDisplay)
+		foreach (Transform logEntry in cardLogDisplay)
 		{
-			Destroy(card.gameObject);
+			Destroy(logEntry.gameObject);
 		}
 
 		// Shows cards left in deck over deck size without skills. For example, 25 listed cards
@@ -261,9 +261,9 @@ public class GameUISystem : BaseGameSystem
 
 	bool IsCardInLog(Card card)
 	{
-		foreach (var item in cardLogDisplay.GetComponentsInChildren<CardCanvas>())
+		foreach (var logCardCanvas in cardLogDisplay.GetComponentsInChildren<CardCanvas>())
 		{
-			if (item.cardRepresented == card) //checks it is a card in log
+			if (logCardCanvas.cardRepresented == card) //checks it is a card in log
 			{
 				return true;
 			}
@@ -313,9 +313,9 @@ public class GameUISystem : BaseGameSystem
 			//if not game playing need to show cards from log
 			if (gameEvent.cardCanvas != null)
 			{
-				foreach (var item in cardLogDisplay.GetComponentsInChildren<CardCanvas>())
+				foreach (var logCardCanvas in cardLogDisplay.GetComponentsInChildren<CardCanvas>())
 				{
-					if (item == gameEvent.cardCanvas)
+					if (logCardCanvas == gameEvent.cardCanvas)
 					{
 						ShowExpandedCard(gameEvent.card);
 						return;

@@ -764,19 +764,19 @@ public class VisualCardSystem : BaseGameSystem {
             targetCards.Add(GC().player2.GetHero());
         }
 
-        bool warnOnCastCondition = false;
+        bool positiveSourceEffect = false;
         if(sourceCards.Count > 0) {
-            // The warning flag follows sourceCards[0]: the selected source if any, else the
+            // The positive-effect flag follows sourceCards[0]: the selected source if any, else the
             // delayed card, else the first usable hand card. It is set when that card's Ability is
             // not marked offensive.
             if(sourceCards[0] is Castable ||  sourceCards[0] is Skill || GC().player1.delayedCard == sourceCards[0] || GC().player2.delayedCard == sourceCards[0]) {
                 if (sourceCards[0].GetComponent<Ability>()) {
-                    warnOnCastCondition = !sourceCards[0].GetComponent<Ability>().aiHintOffensive;
+                    positiveSourceEffect = !sourceCards[0].GetComponent<Ability>().aiHintOffensive;
                 }
             }
         }
 
-        GC().Bus.Publish<UpdateHighlightingEvent>(new UpdateHighlightingEvent(sourceCards, targetCards, warnOnCastCondition));
+        GC().Bus.Publish<UpdateHighlightingEvent>(new UpdateHighlightingEvent(sourceCards, targetCards, positiveSourceEffect));
     }
 
     /// <summary>
