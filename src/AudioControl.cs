@@ -167,8 +167,8 @@ public class AudioControl : BaseGameSystem
 	{
 		// Clips are offset by one: a damage type of value 0 plays the clip at index 1. The list
 		// needs one entry more than the highest damage type value.
-		int i = (int)damageType + 1;
-		AudioSource.PlayClipAtPoint(damageTypeAudioClips[i], Camera.main.transform.position);
+		int clipIndex = (int)damageType + 1;
+		AudioSource.PlayClipAtPoint(damageTypeAudioClips[clipIndex], Camera.main.transform.position);
 	}
 
 	public void PlayAttackMelee()

@@ -351,7 +351,7 @@ public class CardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUpHandler
 		int inverseZeroOffsetCardsInHand = cardRepresented.controllingPlayer.cardsInHand.Count - 1 - zeroOffsetCardsInHand;
 		// Tilt runs from near -15 to near +15 degrees across the hand and is 0 in the middle. With
 		// 5 cards, indices 0 to 4 give -10, -5, 0, 5, 10.
-		float rotationOffsetRatio = 15f * ((zeroOffsetCardsInHand + 1) - ((float)(cardRepresented.controllingPlayer.cardsInHand.Count + 1) / 2f)) / (((float)cardRepresented.controllingPlayer.cardsInHand.Count + 1) / 2f);
+		float rotationOffsetRatio = 15f * ((zeroOffsetCardsInHand + 1) - ((cardRepresented.controllingPlayer.cardsInHand.Count + 1) / 2f)) / ((cardRepresented.controllingPlayer.cardsInHand.Count + 1) / 2f);
 		// Cards drop by their absolute tilt, so the outer ones sit lower and the hand curves.
 		float positiveOffsetRatio = Mathf.Abs(rotationOffsetRatio);
 		// Player2's hand is mirrored: the tilt flips and the outer cards rise instead of dropping.

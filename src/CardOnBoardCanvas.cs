@@ -443,7 +443,7 @@ public class CardOnBoardCanvas : BaseGameSystem, IPointerDownHandler, IPointerUp
             // Slots are centred on the base point, 50 units apart. With 3 cards, index 0 gets +50,
             // index 1 gets 0 and index 2 gets -50. Player 2's row is mirrored so its index 0 sits
             // on the opposite end.
-            return boardBasePos + (Vector3.right * (total/2f - 0.5f - (float)index) * spacing) * ((cardRepresented.controllingPlayer == GC().player1) ? 1 : -1);
+            return boardBasePos + (Vector3.right * (total/2f - 0.5f - index) * spacing) * ((cardRepresented.controllingPlayer == GC().player1) ? 1 : -1);
         }
 
         return Vector3.zero;

@@ -175,7 +175,7 @@ public class Player : BaseGameSystem
 	public Card CreateCardFromTemplate(Card cardTemplate)
 	{
 		//Create the card
-		GameObject newCardGameObject = Instantiate(cardTemplate.gameObject, this.transform) as GameObject;
+		GameObject newCardGameObject = Instantiate(cardTemplate.gameObject, this.transform);
 		Card newCard = newCardGameObject.GetComponent<Card>();
 		// Stats and owner are set before OnCreationScript runs, so the creation script sees a
 		// fully set up card.
@@ -216,7 +216,7 @@ public class Player : BaseGameSystem
 
 		//Create hero
 		//Create gameobject from template
-		GameObject newHeroObject = Instantiate(precon.hero.gameObject, this.transform) as GameObject;
+		GameObject newHeroObject = Instantiate(precon.hero.gameObject, this.transform);
 		Hero newHero = newHeroObject.GetComponent<Hero>();
 		//initialise stats
 		newHero.InitialiseStats();
