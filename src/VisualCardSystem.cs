@@ -140,12 +140,12 @@ public class VisualCardSystem : BaseGameSystem {
     /// warning.
     /// </summary>
     public void ResetGame() {
-        foreach(CardOnBoardCanvas card in allCardOnBoardCanvases) {
-            Destroy(card.gameObject);
+        foreach(CardOnBoardCanvas boardCanvas in allCardOnBoardCanvases) {
+            Destroy(boardCanvas.gameObject);
         }
         allCardOnBoardCanvases.Clear();
-        foreach(CardCanvas card in allCardCanvases) {
-            Destroy(card.gameObject);
+        foreach(CardCanvas cardCanvas in allCardCanvases) {
+            Destroy(cardCanvas.gameObject);
         }
         allCardCanvases.Clear();
         sourceCard = null;
