@@ -10,18 +10,18 @@ public class Creature : Character
         return controllingPlayer.cardsInPlay.Contains(this);
     }
 
-    public void AddAttack(int newAttack)
+    public void AddAttack(int amount)
     {
-        currentAttack += newAttack;
+        currentAttack += amount;
         GC().Bus.Publish(new CardStatusChangedEvent(this));
     }
 
     /// <summary>
     /// No floor here. GetCurrentAttack clamps the result at zero.
     /// </summary>
-    public void RemoveAttack(int newAttack)
+    public void RemoveAttack(int amount)
     {
-        currentAttack -= newAttack;
+        currentAttack -= amount;
         GC().Bus.Publish(new CardStatusChangedEvent(this));
     }
 

@@ -17,17 +17,17 @@ public class Weapon : Card
         return currentAttack;
     }
 
-    public void SetCurrentAttack(int newInt) 
+    public void SetCurrentAttack(int newAttack) 
     {
-        currentAttack = newInt;
+        currentAttack = newAttack;
         // The hero is republished too, so anything showing the hero sees the new weapon attack.
         GC().Bus.Publish(new CardStatusChangedEvent(this));
         GC().Bus.Publish(new CardStatusChangedEvent(controllingPlayer.GetHero()));
     }
     
-    public void SetCurrentDurability(int newVal)
+    public void SetCurrentDurability(int newDurability)
     {
-        currentDurability = newVal;
+        currentDurability = newDurability;
         GC().Bus.Publish(new CardStatusChangedEvent(this));
     }
     
