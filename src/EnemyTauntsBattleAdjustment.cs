@@ -55,20 +55,17 @@ public class EnemyTauntsBattleAdjustment : BattleAdjustment
             // life 9 or less triggers the third taunt and 20 or less the second.
             if (tauntCounter <= 2 && enemyPlayer.GetHero().GetCurrentLife() <= 0.33f * enemyPlayer.GetHero().maxLife)
             {
-                var taunt3Event = new CharacterSpeaksEvent(enemyPlayer.GetHero(), enemyTaunts[2]);
-                GC().Bus.Publish(taunt3Event);
+                GC().Bus.Publish(new CharacterSpeaksEvent(enemyPlayer.GetHero(), enemyTaunts[2]));
                 tauntCounter = 3;
             }
             else if (tauntCounter <= 1 && enemyPlayer.GetHero().GetCurrentLife() <= 0.67f * enemyPlayer.GetHero().maxLife)
             {
-                var taunt2Event = new CharacterSpeaksEvent(enemyPlayer.GetHero(), enemyTaunts[1]);
-                GC().Bus.Publish(taunt2Event);
+                GC().Bus.Publish(new CharacterSpeaksEvent(enemyPlayer.GetHero(), enemyTaunts[1]));
                 tauntCounter = 2;
             }
             else if (tauntCounter <= 0)
             {
-                var tauntEvent = new CharacterSpeaksEvent(enemyPlayer.GetHero(), enemyTaunts[0]);
-                GC().Bus.Publish(tauntEvent);
+                GC().Bus.Publish(new CharacterSpeaksEvent(enemyPlayer.GetHero(), enemyTaunts[0]));
                 tauntCounter = 1;
             }
         }

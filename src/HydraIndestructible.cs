@@ -5,7 +5,6 @@ public class HydraIndestructible : Skill
     public override string GetCardDescription()
     {
         // Every "5" shows 5 plus completed seasons, e.g. 2 seasons gives 7.
-        string modifiedString = base.GetCardDescription().Replace("5", (5+MS().rogueLikeMenu.rogueLikeMap.seasonsCompleted).ToString());
-        return modifiedString;
+        return base.GetCardDescription().Replace("5", (5+MS().rogueLikeMenu.rogueLikeMap.seasonsCompleted).ToString());
     }
 }
