@@ -49,7 +49,7 @@ public class CardEffect : Ability
 			{
 				//remove card effect
 				if (thisCard() is Character)
-					((Character)thisCard()).RemoveCardEffect(this);
+					thisCard().RemoveCardEffect(this);
 			}
 		}
 	}

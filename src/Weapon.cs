@@ -56,7 +56,7 @@ public class Weapon : Card
             controllingPlayer.DiscardCard(this);
 
             // Start the delayedWeapon if there is one
-            if (controllingPlayer.delayedCard != null & controllingPlayer.delayedCard is Weapon)
+            if (controllingPlayer.delayedCard != null && controllingPlayer.delayedCard is Weapon)
             {
                 controllingPlayer.CastCard(controllingPlayer.delayedCard);
             }
