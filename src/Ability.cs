@@ -373,7 +373,7 @@ public class Ability : BaseGameSystem
     /// </summary>
     public virtual bool CanTargetCard(Card targetCard)
     {
-        if(targetCard is Character character)
+        if(targetCard is Character)
         {
             return true;
         }

@@ -12,7 +12,7 @@ public class CreateAndEquipWeaponChangeDamageType : Ability
         // Only Arcane adds one attack; e.g. a 2-attack template becomes 3.
         if (damageType == DamageType.Arcane)
             newCard.initialAttack++;
-        thisCard().controllingPlayer.EquipWeapon((Weapon)newCard, false);
+        thisCard().controllingPlayer.EquipWeapon(newCard, false);
     }
 
     public override bool CanTargetCard(Card targetCard)

@@ -17,7 +17,7 @@ public class DestroyOtherSummonWhenDamagedByThisCard : Ability
     {
         // Only damage from this card with an amount above zero counts; the creature is remembered
         // so the stacked trigger can destroy it later.
-        if ((Object)thisCard() == (Object)gameEvent.attackerCard && gameEvent.defenderCard is Creature && gameEvent.amount > 0)
+        if (thisCard() == gameEvent.attackerCard && gameEvent.defenderCard is Creature && gameEvent.amount > 0)
         {
             defendingCreature = (Creature)gameEvent.defenderCard;
             GC().StackTrigger(this);

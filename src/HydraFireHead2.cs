@@ -4,7 +4,7 @@ public class HydraFireHead2 : Ability
 
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		if ((bool)thisCard().controllingPlayer.GetOpponent().currentWeapon)
+		if (thisCard().controllingPlayer.GetOpponent().currentWeapon)
 		{
 			// Nothing happens if the opponent has no weapon equipped.
 			thisCard().controllingPlayer.GetOpponent().currentWeapon.ReduceDuration(false);
