@@ -11,8 +11,8 @@ public class ApplyCardEffectToSelfInPlayOnceOnly : Ability
 	{
 		if (thisCard() is Character && ((Character)thisCard()).IsInPlay ()) {
 			int foundEffects = 0;
-			foreach (CardEffect cardEffect in thisCard().currentEffects) {
-				if (cardEffect.originatingCard == thisCard() && cardEffect.GetType() == this.cardEffect.GetType()) {
+			foreach (CardEffect effect in thisCard().currentEffects) {
+				if (effect.originatingCard == thisCard() && effect.GetType() == this.cardEffect.GetType()) {
 					foundEffects++;
 				}
 			}

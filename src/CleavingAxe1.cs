@@ -17,21 +17,21 @@ public class CleavingAxe1 : Damage
 	{
 		List<Card> targets = new List<Card> ();
 		// The left neighbour is the card before the defender's recorded index.
-		int leftCard = defenderIndex - 1;
-		if (leftCard >= 0) {
-			targets.Add (defender.controllingPlayer.cardsInPlay[leftCard]);
+		int leftIndex = defenderIndex - 1;
+		if (leftIndex >= 0) {
+			targets.Add (defender.controllingPlayer.cardsInPlay[leftIndex]);
 		}
 		if (defenderIndex < defender.controllingPlayer.cardsInPlay.Count) {
-			int rightCard;
+			int rightIndex;
 			// If the defender still sits at its index, the right neighbour is one further on; if
 			// it has left play, the row has shifted and the neighbour now sits at that index.
 			if (defender == defender.controllingPlayer.cardsInPlay[defenderIndex]) {
-				rightCard = defenderIndex + 1;
+				rightIndex = defenderIndex + 1;
 			} else {
-				rightCard = defenderIndex;
+				rightIndex = defenderIndex;
 			}
-			if (rightCard < defender.controllingPlayer.cardsInPlay.Count) {
-				targets.Add (defender.controllingPlayer.cardsInPlay[rightCard]);
+			if (rightIndex < defender.controllingPlayer.cardsInPlay.Count) {
+				targets.Add (defender.controllingPlayer.cardsInPlay[rightIndex]);
 			}
 		}
 		return targets;

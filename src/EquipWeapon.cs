@@ -13,8 +13,8 @@ public class EquipWeapon : Ability {
 
              // The opponent creates the card, so the new weapon is created by the player who
              // equips it.
-             Weapon weapon2 = (Weapon) this.thisCard().controllingPlayer.GetOpponent().CreateCardFromTemplate(this.weaponTemplate);
-             this.thisCard().controllingPlayer.GetOpponent().EquipWeapon(weapon2);
+             Weapon weapon = (Weapon) this.thisCard().controllingPlayer.GetOpponent().CreateCardFromTemplate(this.weaponTemplate);
+             this.thisCard().controllingPlayer.GetOpponent().EquipWeapon(weapon);
          }
          else
          {

@@ -11,14 +11,14 @@ public class GainWeaponDamageEquipPerSpell : Ability
 
 	public override List<Card> CalculateTargets(Character target = null)
 	{
-		List<Card> list = new List<Card>();
+		List<Card> targets = new List<Card>();
 		// The hero is a target only while this card is the controller's current weapon; otherwise
-		// the list is empty.
+		// the targets is empty.
 		if (thisCard().controllingPlayer.currentWeapon == thisCard())
 		{
-			list.Add(thisCard().controllingPlayer.GetHero());
+			targets.Add(thisCard().controllingPlayer.GetHero());
 		}
-		return list;
+		return targets;
 	}
 
 	protected override void OtherStartItems()

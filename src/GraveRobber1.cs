@@ -6,14 +6,13 @@ public class GraveRobber1 : Ability
 	{
 		// Copied to an array first because RemoveCardFromGame changes the opposing discard pile
 		// during the loop.
-		Card[] array = thisCard().controllingPlayer.GetOpponent().cardsInDiscardPile.ToArray();
-		foreach (Card card in array)
+		foreach (Card card in thisCard().controllingPlayer.GetOpponent().cardsInDiscardPile.ToArray())
 		{
 			thisCard().controllingPlayer.GetOpponent().RemoveCardFromGame(card);
 			// Each card is replaced by a fresh copy from its template, placed at a random deck
 			// position from 0 to Count - 1.
-			Card card2 = thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
-			thisCard().controllingPlayer.PutCardIntoDeck(card2, Random.Range(0, thisCard().controllingPlayer.cardsInDeck.Count));
+			Card newCard = thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
+			thisCard().controllingPlayer.PutCardIntoDeck(newCard, Random.Range(0, thisCard().controllingPlayer.cardsInDeck.Count));
 		}
 	}
 

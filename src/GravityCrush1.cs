@@ -5,8 +5,7 @@ public class GravityCrush1 : Damage
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
 		// Iterates a snapshot so creatures leaving play mid-loop do not disturb the enumeration.
-		Card[] array = thisCard().controllingPlayer.GetOpponent().cardsInPlay.ToArray();
-		foreach (Creature creature in array)
+		foreach (Creature creature in thisCard().controllingPlayer.GetOpponent().cardsInPlay.ToArray())
 		{
 			// Flying creatures take double, so damageAmount 3 deals 6 to them.
 			if (creature.GetEffectsOfType<Flying>().Count > 0)

@@ -17,8 +17,8 @@ public class Haste : Ability
 	/// </summary>
 	public override List<Card> CalculateTargets(Character target = null)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard());
+		return targets;
 	}
 }

@@ -7,7 +7,7 @@ public class HealAmountOnWeaponDamageToDefender : Ability
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
 		// The heal is fixed and needs a weapon still equipped when the trigger resolves.
-		if (targetCard is Hero && (bool)thisCard().controllingPlayer.currentWeapon)
+		if (targetCard is Hero && thisCard().controllingPlayer.currentWeapon)
 		{
 			((Character)targetCard).RestoreLifeFrom(thisCard(), amountToHeal);
 		}
@@ -15,9 +15,9 @@ public class HealAmountOnWeaponDamageToDefender : Ability
 
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard().controllingPlayer.GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard().controllingPlayer.GetHero());
+		return targets;
 	}
 
 	public override void OnCharacterDamaged(CharacterDamagedEvent gameEvent)

@@ -4,10 +4,10 @@ public class HealHeroAndSummons : Heal
 {
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
-		list.AddRange(thisCard().controllingPlayer.cardsInPlay);
-		list.Add(thisCard().controllingPlayer.GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.AddRange(thisCard().controllingPlayer.cardsInPlay);
+		targets.Add(thisCard().controllingPlayer.GetHero());
+		return targets;
 	}
 
 	/// <summary>
@@ -15,9 +15,9 @@ public class HealHeroAndSummons : Heal
 	/// </summary>
 	public override Character AIFindTarget()
 	{
-		foreach (Creature item in thisCard().controllingPlayer.cardsInPlay)
+		foreach (Creature creature in thisCard().controllingPlayer.cardsInPlay)
 		{
-			if (item.maxLife > item.GetCurrentLife())
+			if (creature.maxLife > creature.GetCurrentLife())
 			{
 				return thisCard().controllingPlayer.GetHero();
 			}

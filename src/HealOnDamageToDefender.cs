@@ -6,7 +6,7 @@ public class HealOnDamageToDefender : Ability
 	{
 		// The heal equals the weapon's current attack at resolution, not the damage dealt; without
 		// a weapon nothing happens.
-		if (targetCard is Hero && (bool)thisCard().controllingPlayer.currentWeapon)
+		if (targetCard is Hero && thisCard().controllingPlayer.currentWeapon)
 		{
 			((Character)targetCard).RestoreLifeFrom(thisCard(), thisCard().controllingPlayer.currentWeapon.GetCurrentAttack());
 		}
@@ -14,9 +14,9 @@ public class HealOnDamageToDefender : Ability
 
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard().controllingPlayer.GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard().controllingPlayer.GetHero());
+		return targets;
 	}
 
 	public override void OnCharacterDamaged(CharacterDamagedEvent gameEvent)

@@ -16,18 +16,18 @@ public class HealOnDamageToDefenderAndHero : Ability
 
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
+		List<Card> targets = new List<Card>();
 		// The card heals itself only if it is a character; the hero is added when heroAlsoHeals is
 		// set.
 		if (thisCard() is Character)
 		{
-			list.Add(thisCard());
+			targets.Add(thisCard());
 		}
 		if (heroAlsoHeals)
 		{
-			list.Add(thisCard().controllingPlayer.GetHero());
+			targets.Add(thisCard().controllingPlayer.GetHero());
 		}
-		return list;
+		return targets;
 	}
 
 	public override void OnCharacterDamaged(CharacterDamagedEvent gameEvent)

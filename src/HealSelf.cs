@@ -7,9 +7,9 @@ public class HealSelf : Heal
 {
 	public override List<Card> CalculateTargets(Character target = null)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard().controllingPlayer.GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard().controllingPlayer.GetHero());
+		return targets;
 	}
 
 	public override void OnTurnEnded(TurnEndedEvent gameEvent)

@@ -7,9 +7,9 @@ public class HealingWave1 : Heal
 	/// </summary>
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
-		list.AddRange(thisCard().controllingPlayer.cardsInPlay);
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.AddRange(thisCard().controllingPlayer.cardsInPlay);
+		return targets;
 	}
 
 	/// <summary>
@@ -17,9 +17,9 @@ public class HealingWave1 : Heal
 	/// </summary>
 	public override Character AIFindTarget()
 	{
-		foreach (Creature item in thisCard().controllingPlayer.cardsInPlay)
+		foreach (Creature creature in thisCard().controllingPlayer.cardsInPlay)
 		{
-			if (item.maxLife > item.GetCurrentLife())
+			if (creature.maxLife > creature.GetCurrentLife())
 			{
 				return thisCard().controllingPlayer.GetHero();
 			}

@@ -16,18 +16,17 @@ public class HydraBody1 : Ability
 		{
 			return;
 		}
-		int num = 0;
-		Card[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
-		foreach (Creature creature in array)
+		int livingHeads = 0;
+		foreach (Creature creature in thisCard().controllingPlayer.cardsInPlay.ToArray())
 		{
 			// Heads still listed in play but at zero life do not count as living.
 			if (hydraHeadTemplates.Contains(creature.originalTemplate) && creature.GetCurrentLife() > 0)
 			{
-				num++;
+				livingHeads++;
 			}
 		}
 		// With no living head left, the trigger sets the body's life to 0.
-		if (num == 0)
+		if (livingHeads == 0)
 		{
 			GC().StackTrigger(this);
 		}

@@ -10,8 +10,8 @@ public class HydraLifeThresholdCreateCardInHand : Ability
 	{
 		// Picks one template uniformly; the int Random.Range excludes Count, so every index is
 		// reachable.
-		Card targetCard2 = thisCard().controllingPlayer.CreateCardFromTemplate(cardTemplates[UnityEngine.Random.Range(0, cardTemplates.Count)]);
-		targetCard2.controllingPlayer.ReturnCardToHand(targetCard2);
+		Card createdCard = thisCard().controllingPlayer.CreateCardFromTemplate(cardTemplates[UnityEngine.Random.Range(0, cardTemplates.Count)]);
+		createdCard.controllingPlayer.ReturnCardToHand(createdCard);
 	}
 
 	public override void OnTurnEnded(TurnEndedEvent gameEvent)

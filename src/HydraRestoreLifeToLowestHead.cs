@@ -10,24 +10,23 @@ public class HydraRestoreLifeToLowestHead : Ability
 
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		Creature creature = null;
-		Card[] array = thisCard().controllingPlayer.cardsInPlay.ToArray();
-		foreach (Creature creature2 in array)
+		Creature lowestHead = null;
+		foreach (Creature candidate in thisCard().controllingPlayer.cardsInPlay.ToArray())
 		{
 			// Candidates are heads and this card itself; ties keep the first found, since only
 			// strictly lower life replaces it.
-			if (hydraHeadTemplates.Contains(creature2.originalTemplate) || creature2 == thisCard())
+			if (hydraHeadTemplates.Contains(candidate.originalTemplate) || candidate == thisCard())
 			{
-				if (creature == null || creature2.GetCurrentLife() < creature.GetCurrentLife())
+				if (lowestHead == null || candidate.GetCurrentLife() < lowestHead.GetCurrentLife())
 				{
-					creature = creature2;
+					lowestHead = candidate;
 				}
 			}
 		}
 		// With no candidate in play, nothing is healed.
-		if (creature != null)
+		if (lowestHead != null)
 		{
-			creature.RestoreLifeFrom(thisCard(), lifeToRestore);
+			lowestHead.RestoreLifeFrom(thisCard(), lifeToRestore);
 		}
 	}
 

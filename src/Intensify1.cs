@@ -8,17 +8,17 @@ public class Intensify1 : Ability
 	{
 		// Both sides are buffed equally: each creature gains attackToAdd, and lifeToAdd to max and
 		// current life.
-		foreach (Creature item in thisCard().controllingPlayer.cardsInPlay)
+		foreach (Creature creature in thisCard().controllingPlayer.cardsInPlay)
 		{
-			item.AddAttack(attackToAdd);
-			item.maxLife += lifeToAdd;
-			item.SetCurrentLife(item.GetCurrentLife() + lifeToAdd);
+			creature.AddAttack(attackToAdd);
+			creature.maxLife += lifeToAdd;
+			creature.SetCurrentLife(creature.GetCurrentLife() + lifeToAdd);
 		}
-		foreach (Creature item2 in thisCard().controllingPlayer.GetOpponent().cardsInPlay)
+		foreach (Creature creature in thisCard().controllingPlayer.GetOpponent().cardsInPlay)
 		{
-			item2.AddAttack(attackToAdd);
-			item2.maxLife += lifeToAdd;
-			item2.SetCurrentLife(item2.GetCurrentLife() + lifeToAdd);
+			creature.AddAttack(attackToAdd);
+			creature.maxLife += lifeToAdd;
+			creature.SetCurrentLife(creature.GetCurrentLife() + lifeToAdd);
 		}
 	}
 }

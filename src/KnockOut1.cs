@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 public class KnockOut1 : Damage
@@ -29,15 +30,15 @@ public class KnockOut1 : Damage
 
 	public override Character AIFindTarget()
 	{
-		System.Collections.Generic.List<Card> list = new System.Collections.Generic.List<Card>();
-		list.AddRange(thisCard().controllingPlayer.GetOpponent().cardsInPlay);
+		List<Card> candidates = new List<Card>();
+		candidates.AddRange(thisCard().controllingPlayer.GetOpponent().cardsInPlay);
 		// The AI tries the highest-life creatures first and takes the first that damageAmount
 		// would kill and that is targetable.
-		foreach (Card item in list.OrderByDescending((Card x) => ((Character)x).GetCurrentLife()))
+		foreach (Card card in candidates.OrderByDescending(x => ((Character)x).GetCurrentLife()))
 		{
-			if (((Creature)item).GetCurrentLife() <= damageAmount && CanTargetCard(item))
+			if (((Creature)card).GetCurrentLife() <= damageAmount && CanTargetCard(card))
 			{
-				return (Character)item;
+				return (Character)card;
 			}
 		}
 		return null;

@@ -6,16 +6,15 @@ public class LightningGale1 : Ability
 
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		List<Card> list = new List<Card>();
-		list.AddRange(thisCard().controllingPlayer.GetOpponent().cardsInPlay);
+		List<Card> targets = new List<Card>();
+		targets.AddRange(thisCard().controllingPlayer.GetOpponent().cardsInPlay);
 		// Randomly drops opposing creatures until at most 3 remain; with 3 or fewer, all are
 		// affected.
-		while (list.Count > 3)
+		while (targets.Count > 3)
 		{
-			list.RemoveAt(UnityEngine.Random.Range(0, list.Count));
+			targets.RemoveAt(UnityEngine.Random.Range(0, targets.Count));
 		}
-		Card[] array = list.ToArray();
-		foreach (Card card in array)
+		foreach (Card card in targets.ToArray())
 		{
 			((Creature)card).ApplyCardEffect(cardEffectTemplate, this);
 		}

@@ -4,23 +4,23 @@ public class LightningStrike1 : Damage
 {
 	public override List<Card> CalculateTargets(Character target = null)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(target);
+		List<Card> targets = new List<Card>();
+		targets.Add(target);
 		if (target is Creature)
 		{
 			// A creature target also hits its neighbours on each side in play order; a creature at
 			// an edge has one neighbour.
-			int num = target.controllingPlayer.cardsInPlay.IndexOf(target);
-			if (num - 1 >= 0)
+			int targetIndex = target.controllingPlayer.cardsInPlay.IndexOf(target);
+			if (targetIndex - 1 >= 0)
 			{
-				list.Add(target.controllingPlayer.cardsInPlay[num - 1]);
+				targets.Add(target.controllingPlayer.cardsInPlay[targetIndex - 1]);
 			}
-			if (num + 1 < target.controllingPlayer.cardsInPlay.Count)
+			if (targetIndex + 1 < target.controllingPlayer.cardsInPlay.Count)
 			{
-				list.Add(target.controllingPlayer.cardsInPlay[num + 1]);
+				targets.Add(target.controllingPlayer.cardsInPlay[targetIndex + 1]);
 			}
 		}
-		return list;
+		return targets;
 	}
 
 	public override bool CanTargetCard(Card targetCard)
