@@ -26,23 +26,23 @@ public class CopyCreature : Ability
 
 	public override Character AIFindTarget ()
 	{
-		var charList = new List<Character>();
-		charList.AddRange(thisCard().controllingPlayer.GetOpponent().cardsInPlay.ConvertAll<Character>(x=>(Character)x));
+		var enemyCharacters = new List<Character>();
+		enemyCharacters.AddRange(thisCard().controllingPlayer.GetOpponent().cardsInPlay.ConvertAll<Character>(x=>(Character)x));
 
 		// Prefers the enemy creature with the highest attack, then the strongest of its own.
-		charList = charList.OrderByDescending (x => x.GetCurrentAttack ()).ToList ();
+		enemyCharacters = enemyCharacters.OrderByDescending (x => x.GetCurrentAttack ()).ToList ();
 
-		if (charList.Count > 0 && CanTargetCard (charList [0])) {
-			return charList [0];
+		if (enemyCharacters.Count > 0 && CanTargetCard (enemyCharacters [0])) {
+			return enemyCharacters [0];
 		}
 
-		var charList2 = new List<Character>();
-		charList2.AddRange(thisCard().controllingPlayer.cardsInPlay.ConvertAll<Character>(x=>(Character)x));
+		var ownCharacters = new List<Character>();
+		ownCharacters.AddRange(thisCard().controllingPlayer.cardsInPlay.ConvertAll<Character>(x=>(Character)x));
 
-		charList2 = charList2.OrderByDescending (x => x.GetCurrentAttack ()).ToList ();
+		ownCharacters = ownCharacters.OrderByDescending (x => x.GetCurrentAttack ()).ToList ();
 
-		if (charList2.Count > 0 && CanTargetCard (charList2 [0])) {
-			return charList2 [0];
+		if (ownCharacters.Count > 0 && CanTargetCard (ownCharacters [0])) {
+			return ownCharacters [0];
 		}
 
 		return null;

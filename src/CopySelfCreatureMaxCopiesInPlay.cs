@@ -13,12 +13,12 @@ public class CopySelfCreatureMaxCopiesInPlay : Ability
     {
         // Caps the copies so this ability never takes cardsInPlay.Count past 7; e.g. 5 in play and
         // copiesToSummon 3 gives 2.
-        int playable = Mathf.Min(copiesToSummon, Mathf.Max(0, 7 - thisCard().controllingPlayer.cardsInPlay.Count));
-        for (int i =0; i < playable; i++)
+        int toSummon = Mathf.Min(copiesToSummon, Mathf.Max(0, 7 - thisCard().controllingPlayer.cardsInPlay.Count));
+        for (int i =0; i < toSummon; i++)
         {
-            Card create = thisCard().controllingPlayer.CreateCardFromTemplate(thisCard().originalTemplate);
-            create.collectible = false;
-            thisCard().controllingPlayer.SummonCreature((Creature)create, false);
+            Card newCard = thisCard().controllingPlayer.CreateCardFromTemplate(thisCard().originalTemplate);
+            newCard.collectible = false;
+            thisCard().controllingPlayer.SummonCreature((Creature)newCard, false);
         }
     }
 
