@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class ApplyCardEffectOnAttackToDefenderWhenEquipped : ApplyCardEffect
 {
-    private Card targetCard;
+    private Card defender;
     public override List<Card> CalculateTargets(Character target)
     {
         List<Card> targets = new List<Card>();
         // If the defender has left play by then, the target list is empty.
-        if (((Character)targetCard).IsInPlay())
+        if (((Character)defender).IsInPlay())
         {
-            targets.Add(targetCard);
+            targets.Add(defender);
         }
         return targets;
     }
@@ -23,7 +23,7 @@ public class ApplyCardEffectOnAttackToDefenderWhenEquipped : ApplyCardEffect
         // Counterattacks do not count.
         if(gameEvent.amount > 0 && gameEvent.attackerCard == thisCard().controllingPlayer.GetHero() && gameEvent.defenderCard is Character && gameEvent.attackerCard.controllingPlayer == GC().GetCurrentPlayer() && ((Weapon)thisCard()).IsEquipped() && !gameEvent.isCounterAttack)
         {
-            targetCard = gameEvent.defenderCard;
+            defender = gameEvent.defenderCard;
             GC().StackTrigger(this);
         }
     }

@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class ApplyCardEffectOnDamageToDefender : ApplyCardEffect
 {
-    private Card targetCard;
+    private Card defender;
     public override List<Card> CalculateTargets(Character target)
     {
         List<Card> targets = new List<Card>();
         // A defender no longer in play yields no targets.
-        if (((Character)targetCard).IsInPlay())
+        if (((Character)defender).IsInPlay())
         {
-            targets.Add(targetCard);
+            targets.Add(defender);
         }
         return targets;
     }
@@ -22,7 +22,7 @@ public class ApplyCardEffectOnDamageToDefender : ApplyCardEffect
         // Only positive damage dealt by this card during its controller's turn counts.
         if (gameEvent.amount > 0 && gameEvent.attackerCard == thisCard() && gameEvent.defenderCard is Character && gameEvent.attackerCard.controllingPlayer == GC().GetCurrentPlayer())
         {
-            targetCard = gameEvent.defenderCard;
+            defender = gameEvent.defenderCard;
             GC().StackTrigger(this);
         }
     }

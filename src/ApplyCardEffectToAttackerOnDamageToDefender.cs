@@ -6,14 +6,14 @@ using UnityEngine;
 /// </summary>
 public class ApplyCardEffectToAttackerOnDamageToDefender : ApplyCardEffect
 {
-    private Card targetCard;
+    private Card attacker;
     public override List<Card> CalculateTargets(Character target)
     {
         List<Card> targets = new List<Card>();
         // The stored attacker is skipped if it has left play.
-        if (((Character)targetCard).IsInPlay())
+        if (((Character)attacker).IsInPlay())
         {
-            targets.Add(targetCard);
+            targets.Add(attacker);
         }
         return targets;
     }
@@ -21,7 +21,7 @@ public class ApplyCardEffectToAttackerOnDamageToDefender : ApplyCardEffect
     {
         if (gameEvent.amount > 0 && gameEvent.defenderCard == thisCard() && gameEvent.attackerCard is Character && gameEvent.attackerCard.controllingPlayer == GC().GetCurrentPlayer())
         {
-            targetCard = gameEvent.attackerCard;
+            attacker = gameEvent.attackerCard;
             GC().StackTrigger(this);
         }
     }
