@@ -18,9 +18,9 @@ public class MagicShield1 : Ability
 
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard().controllingPlayer.GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard().controllingPlayer.GetHero());
+		return targets;
 	}
 
 	/// <summary>

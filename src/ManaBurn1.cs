@@ -15,8 +15,8 @@ public class ManaBurn1 : Ability
 
 	public override List<Card> CalculateTargets(Character target = null)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard().controllingPlayer.GetOpponent().GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard().controllingPlayer.GetOpponent().GetHero());
+		return targets;
 	}
 }

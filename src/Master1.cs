@@ -6,14 +6,14 @@ public class Master1 : Ability
 
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
+		List<Card> targets = new List<Card>();
 		// Every opposing creature is a target, but not the hero; each takes fireDamage as Fire
 		// damage.
 		foreach (Card cardInPlay in thisCard().controllingPlayer.GetOpponent().cardsInPlay)
 		{
-			list.Add(cardInPlay);
+			targets.Add(cardInPlay);
 		}
-		return list;
+		return targets;
 	}
 
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)

@@ -7,8 +7,8 @@ public class Master2 : ApplyCardEffect
 	/// </summary>
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
-		list.Add(thisCard().controllingPlayer.GetOpponent().GetHero());
-		return list;
+		List<Card> targets = new List<Card>();
+		targets.Add(thisCard().controllingPlayer.GetOpponent().GetHero());
+		return targets;
 	}
 }

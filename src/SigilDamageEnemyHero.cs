@@ -33,9 +33,9 @@ public class SigilDamageEnemyHero : Damage
 
     public override List<Card> CalculateTargets(Character target = null)
     {
-        List<Card> list = new List<Card>();
-        list.Add(thisCard().controllingPlayer.GetOpponent().GetHero());
-        return list;
+        List<Card> targets = new List<Card>();
+        targets.Add(thisCard().controllingPlayer.GetOpponent().GetHero());
+        return targets;
     }
 
     public override Character AIFindTarget()

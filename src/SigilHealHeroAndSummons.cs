@@ -5,11 +5,11 @@ public class SigilHealHeroAndSummons : Heal
 {
     public override List<Card> CalculateTargets(Character target)
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         // Heals every card the controller has in play plus the hero.
-        list.AddRange(thisCard().controllingPlayer.cardsInPlay);
-        list.Add(thisCard().controllingPlayer.GetHero());
-        return list;
+        targets.AddRange(thisCard().controllingPlayer.cardsInPlay);
+        targets.Add(thisCard().controllingPlayer.GetHero());
+        return targets;
     }
 
     public override Character AIFindTarget()

@@ -19,13 +19,13 @@ public class SkillAcidSpit : Ability
     /// </summary>
     public override List<Card> CalculateTargets(Character target = null)
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         foreach (Creature item in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
         {
-            list.Add(item);
+            targets.Add(item);
         }
-        list.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
-        return list;
+        targets.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
+        return targets;
     }
 
     public override bool CanTargetCard(Card targetCard)

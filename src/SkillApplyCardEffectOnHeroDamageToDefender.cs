@@ -11,12 +11,12 @@ public class SkillApplyCardEffectOnHeroDamageToDefender : ApplyCardEffect
 	/// </summary>
 	public override List<Card> CalculateTargets(Character target)
 	{
-		List<Card> list = new List<Card>();
+		List<Card> targets = new List<Card>();
 		if (((Character)this.targetCard).IsInPlay())
 		{
-			list.Add(this.targetCard);
+			targets.Add(this.targetCard);
 		}
-		return list;
+		return targets;
 	}
 
 	public override void OnCharacterDamaged(CharacterDamagedEvent gameEvent)

@@ -24,12 +24,12 @@ public class SkillApplyCardEffectsToNewSummons : Ability
 	/// </summary>
 	public override List<Card> CalculateTargets(Character target = null)
 	{
-		List<Card> list = new List<Card>();
+		List<Card> targets = new List<Card>();
 		if (this.summons.Count > 0)
 		{
-			list.Add(this.summons[0]);
+			targets.Add(this.summons[0]);
 		}
-		return list;
+		return targets;
 	}
 
 	/// <summary>

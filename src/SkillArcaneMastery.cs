@@ -20,9 +20,9 @@ public class SkillArcaneMastery : Damage
 
     public override List<Card> CalculateTargets(Character target)
     {
-        List<Card> list = new List<Card>();
-        list.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
-        return list;
+        List<Card> targets = new List<Card>();
+        targets.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
+        return targets;
     }
 
     /// <summary>

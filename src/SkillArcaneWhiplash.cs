@@ -22,9 +22,9 @@ public class SkillArcaneWhiplash : Damage
 
     public override List<Card> CalculateTargets(Character target)
     {
-        List<Card> list = new List<Card>();
-        list.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
-        return list;
+        List<Card> targets = new List<Card>();
+        targets.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
+        return targets;
     }
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)

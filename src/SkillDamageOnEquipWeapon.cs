@@ -17,9 +17,9 @@ public class SkillDamageOnEquipWeapon : Damage
 
     public override List<Card> CalculateTargets(Character target = null)
     {
-        List<Card> list = new List<Card>();
-        list.Add(this.targetHero);
-        return list;
+        List<Card> targets = new List<Card>();
+        targets.Add(this.targetHero);
+        return targets;
     }
 
     /// <summary>

@@ -30,11 +30,11 @@ public class SkillDuplication : Ability
     /// </summary>
     public override List<Card> CalculateTargets(Character target = null)
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         if (this.thisCard().controllingPlayer.cardsInPlay.Count == 0 && this.thisCard().controllingPlayer.GetOpponent().cardsInPlay.Count > 0)
         {
-            list.Add(this.thisCard().controllingPlayer.GetHero());
+            targets.Add(this.thisCard().controllingPlayer.GetHero());
         }
-        return list;
+        return targets;
     }
 }

@@ -11,13 +11,13 @@ public class SkillEarthquake1 : Ability
     /// </summary>
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        List<Character> list = new List<Character>();
+        List<Character> targets = new List<Character>();
         foreach (Character item in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
         {
-            list.Add(item);
+            targets.Add(item);
         }
-        list.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
-        foreach (Character character in list)
+        targets.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
+        foreach (Character character in targets)
         {
             character.TakeDamageFrom(this.thisCard(), this.thisCard().controllingPlayer.GetHero().GetCurrentArmor(), this.damageType, null, false, false);
         }

@@ -18,9 +18,9 @@ public class SkillMartialArtsBonusAttackWithQiFistsEquipped : Ability
 
 	public override List<Card> CalculateTargets (Character target = null)
 	{
-		List<Card> target2s = new List<Card> ();
-		target2s.Add (thisCard ().controllingPlayer.GetHero ());
-		return target2s;
+		List<Card> targets = new List<Card> ();
+		targets.Add (thisCard ().controllingPlayer.GetHero ());
+		return targets;
 	}
 
 	public override bool CanTargetCard (Card targetCard)

@@ -19,9 +19,9 @@ public class SkillMemoryLoss : Ability
 
 	public override List<Card> CalculateTargets (Character target = null)
 	{
-		List<Card> target2s = new List<Card> ();
-		target2s.Add (targetHero);
-		return target2s;
+		List<Card> targets = new List<Card> ();
+		targets.Add (targetHero);
+		return targets;
 	}
 
 	public override void OnCharacterHealed (CharacterHealedEvent gameEvent)

@@ -5,10 +5,10 @@ public class SkillPassiveDamageOnSummonCreated : Damage
 {
 	public override List<Card> CalculateTargets (Character target = null)
 	{
-		List<Card> target2s = new List<Card> ();
+		List<Card> targets = new List<Card> ();
 		// Always aims at the opposing hero, whoever summoned the creature.
-		target2s.Add (thisCard ().controllingPlayer.GetOpponent ().GetHero ());
-		return target2s;
+		targets.Add (thisCard ().controllingPlayer.GetOpponent ().GetHero ());
+		return targets;
 	}
 
 	public override void OnCreatureSummoned (CreatureSummonedEvent gameEvent)

@@ -21,12 +21,12 @@ public class SkillPassiveMaxSummonsSpawnCreature : Ability
 
 	public override List<Card> CalculateTargets (Character target = null)
 	{
-		List<Card> target2s = new List<Card> ();
+		List<Card> targets = new List<Card> ();
 		// No target is returned once the controller has more than maxSummonsToTrigger cards in
 		// play.
 		if (thisCard ().controllingPlayer.cardsInPlay.Count <= maxSummonsToTrigger) {
-			target2s.Add (thisCard ().controllingPlayer.GetHero ());
+			targets.Add (thisCard ().controllingPlayer.GetHero ());
 		}
-		return target2s;
+		return targets;
 	}
 }

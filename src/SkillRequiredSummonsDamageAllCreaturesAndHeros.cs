@@ -22,16 +22,16 @@ public class SkillRequiredSummonsDamageAllCreaturesAndHeros : Ability
 	public override List<Card> CalculateTargets (Character target = null)
 	{
 		// Hits every card in play on both sides plus both heroes, the caster's own included.
-		List<Card> target2s = new List<Card> ();
+		List<Card> targets = new List<Card> ();
 		foreach (Card card in thisCard().controllingPlayer.cardsInPlay) {
-			target2s.Add (card);
+			targets.Add (card);
 		}
 		foreach (Card card in thisCard().controllingPlayer.GetOpponent().cardsInPlay) {
-			target2s.Add (card);
+			targets.Add (card);
 		}
-		target2s.Add (thisCard ().controllingPlayer.GetHero ());
-		target2s.Add (thisCard ().controllingPlayer.GetOpponent().GetHero ());
-		return target2s;
+		targets.Add (thisCard ().controllingPlayer.GetHero ());
+		targets.Add (thisCard ().controllingPlayer.GetOpponent().GetHero ());
+		return targets;
 	}
 
 	public override bool CanTargetCard (Card targetCard)

@@ -15,19 +15,19 @@ public class SkillSweepingStrikes : Ability
 
     public override List<Card> CalculateTargets(Character target = null)
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         // Targets are the cards directly left and right of the defender in its controller's play
         // list. An edge position yields only one neighbour, and a defender gone from play none.
         int num = this.defender.controllingPlayer.cardsInPlay.IndexOf(this.defender);
         if (num - 1 >= 0)
         {
-            list.Add(this.defender.controllingPlayer.cardsInPlay[num - 1]);
+            targets.Add(this.defender.controllingPlayer.cardsInPlay[num - 1]);
         }
         if (num >= 0 && num + 1 < this.defender.controllingPlayer.cardsInPlay.Count)
         {
-            list.Add(this.defender.controllingPlayer.cardsInPlay[num + 1]);
+            targets.Add(this.defender.controllingPlayer.cardsInPlay[num + 1]);
         }
-        return list;
+        return targets;
     }
 
     public override void OnCharacterDamaged(CharacterDamagedEvent gameEvent)

@@ -44,9 +44,9 @@ public class SkillTrollRegeneration : Ability
 
     public override List<Card> CalculateTargets(Character target)
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         // Always targets the controller's own hero.
-        list.Add(this.thisCard().controllingPlayer.GetHero());
-        return list;
+        targets.Add(this.thisCard().controllingPlayer.GetHero());
+        return targets;
     }
 }

@@ -9,14 +9,14 @@ public class SoniaMage1 : Ability
     
     public override List<Card> CalculateTargets(Character target)
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         // Every enemy creature in play at calculation time is hit. An empty enemy board gives no
         // targets.
         if (this.thisCard().controllingPlayer.GetOpponent().cardsInPlay.Count > 0)
         {
-            list.AddRange(this.thisCard().controllingPlayer.GetOpponent().cardsInPlay);
+            targets.AddRange(this.thisCard().controllingPlayer.GetOpponent().cardsInPlay);
         }
-        return list;
+        return targets;
     }
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)

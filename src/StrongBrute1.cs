@@ -18,8 +18,8 @@ public class StrongBrute1 : Ability
 
     public override List<Card> CalculateTargets(Character target = null)
     {
-        List<Card> list = new List<Card>();
-        list.Add(this.thisCard());
-        return list;
+        List<Card> targets = new List<Card>();
+        targets.Add(this.thisCard());
+        return targets;
     }
 }

@@ -15,7 +15,7 @@ public class SummonGainsAttack : Ability
 
     public override Character AIFindTarget()
     {
-        List<Card> list = new List<Card>();
+        List<Card> targets = new List<Card>();
         using (IEnumerator<Card> enumerator = this.thisCard().controllingPlayer.cardsInPlay.GetEnumerator())
         {
             while (enumerator.MoveNext())
@@ -23,14 +23,14 @@ public class SummonGainsAttack : Ability
                 Card card = enumerator.Current;
                 if (this.CanTargetCard(card))
                 {
-                    list.Add(card);
+                    targets.Add(card);
                 }
             }
         }
         // The AI picks its own creature with the highest current attack and returns null when none
         // qualifies.
-        IOrderedEnumerable<Card> orderedEnumerable = list.OrderByDescending(x => ((Character)x).GetCurrentAttack(null));
-        if (list.Count > 0)
+        IOrderedEnumerable<Card> orderedEnumerable = targets.OrderByDescending(x => ((Character)x).GetCurrentAttack(null));
+        if (targets.Count > 0)
         {
             return (Character)orderedEnumerable.First();
         }
