@@ -6,10 +6,10 @@ public class MemorySpirit1 : Ability
 
 	public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		foreach (Card item in thisCard().controllingPlayer.sigilsInPlay)
+		foreach (Card sigil in thisCard().controllingPlayer.sigilsInPlay)
 		{
 			// One matching sigil is enough; the break stops further matches from drawing again.
-			if (((Sigil)item).originalTemplate == holySymbolTemplate)
+			if (((Sigil)sigil).originalTemplate == holySymbolTemplate)
 			{
 				for (int i = 0; i < cardsToDraw; i++)
 				{

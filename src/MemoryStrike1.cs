@@ -10,8 +10,8 @@ public class MemoryStrike1 : Damage
 			damageType = thisCard().controllingPlayer.currentWeapon.damageType;
 			((Character)targetCard).TakeDamageFrom(thisCard(), damageAmount, damageType);
 			// Draws half the damage rounded down: 5 damage draws 2, 1 draws none.
-			int num = Mathf.FloorToInt((float)damageAmount / 2f);
-			for (int i = 0; i < num; i++)
+			int cardsToDraw = Mathf.FloorToInt(damageAmount / 2f);
+			for (int i = 0; i < cardsToDraw; i++)
 			{
 				thisCard().controllingPlayer.DrawACard();
 			}

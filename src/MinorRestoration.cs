@@ -7,9 +7,9 @@ public class MinorRestoration : Ability
 	{
 		if (targetCard is Character)
 		{
-			for (int num = ((Character)targetCard).currentEffects.Count - 1; num >= 0; num--)
+			for (int index = ((Character)targetCard).currentEffects.Count - 1; index >= 0; index--)
 			{
-				if (((Character)targetCard).currentEffects[num].aiHintOffensive)
+				if (((Character)targetCard).currentEffects[index].aiHintOffensive)
 				{
 					return true;
 				}
@@ -24,11 +24,11 @@ public class MinorRestoration : Ability
 		{
 			// Scans from the end, so the last offensive effect in the list is removed; the break
 			// keeps it to one per cast.
-			for (int num = ((Character)targetCard).currentEffects.Count - 1; num >= 0; num--)
+			for (int index = ((Character)targetCard).currentEffects.Count - 1; index >= 0; index--)
 			{
-				if (((Character)targetCard).currentEffects[num].aiHintOffensive)
+				if (((Character)targetCard).currentEffects[index].aiHintOffensive)
 				{
-					((Character)targetCard).RemoveCardEffect(((Character)targetCard).currentEffects[num]);
+					((Character)targetCard).RemoveCardEffect(((Character)targetCard).currentEffects[index]);
 					break;
 				}
 			}
@@ -44,9 +44,9 @@ public class MinorRestoration : Ability
 		if (thisCard().controllingPlayer.GetHero().currentEffects.Count > 0)
 		{
 			Character hero = thisCard().controllingPlayer.GetHero();
-			for (int num = hero.currentEffects.Count - 1; num >= 0; num--)
+			for (int index = hero.currentEffects.Count - 1; index >= 0; index--)
 			{
-				if (hero.currentEffects[num].aiHintOffensive && CanTargetCard(hero))
+				if (hero.currentEffects[index].aiHintOffensive && CanTargetCard(hero))
 				{
 					return hero;
 				}
@@ -54,9 +54,9 @@ public class MinorRestoration : Ability
 		}
 		foreach (Character cardInPlay in thisCard().controllingPlayer.cardsInPlay)
 		{
-			for (int num2 = cardInPlay.currentEffects.Count - 1; num2 >= 0; num2--)
+			for (int index = cardInPlay.currentEffects.Count - 1; index >= 0; index--)
 			{
-				if (cardInPlay.currentEffects[num2].aiHintOffensive && CanTargetCard(cardInPlay))
+				if (cardInPlay.currentEffects[index].aiHintOffensive && CanTargetCard(cardInPlay))
 				{
 					return cardInPlay;
 				}

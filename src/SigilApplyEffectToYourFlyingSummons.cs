@@ -17,12 +17,12 @@ public class SigilApplyEffectToYourFlyingSummons : Ability
             {
                 // Counting effects from this card keeps repeated passes from adding a second copy
                 // to one creature.
-                int num = 0;
+                int effectsFromThisCard = 0;
                 foreach (CardEffect cardEffect in creature.currentEffects)
                 {
-                    if (cardEffect.originatingCard == thisCard()) num++;
+                    if (cardEffect.originatingCard == thisCard()) effectsFromThisCard++;
                 }
-                if (num == 0 && creature.GetEffectsOfType<Flying>().Count > 0) creature.ApplyCardEffect(effectToAdd, this);
+                if (effectsFromThisCard == 0 && creature.GetEffectsOfType<Flying>().Count > 0) creature.ApplyCardEffect(effectToAdd, this);
             }
             // Removal happens only from the discard pile, so a creature that loses Flying while
             // the sigil is inscribed keeps the effect.

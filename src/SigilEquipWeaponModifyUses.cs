@@ -9,10 +9,10 @@ public class SigilEquipWeaponModifyUses : Ability
     {
         if (thisCard().controllingPlayer.currentWeapon != null)
         {
-            int num = thisCard().controllingPlayer.currentWeapon.GetCurrentDurability();
+            int durability = thisCard().controllingPlayer.currentWeapon.GetCurrentDurability();
             // Floored at 0. With the default of -1, durability 3 becomes 2 and 0 stays 0.
-            num = Mathf.Max(0, num + modifyUses);
-            thisCard().controllingPlayer.currentWeapon.SetCurrentDurability(num);
+            durability = Mathf.Max(0, durability + modifyUses);
+            thisCard().controllingPlayer.currentWeapon.SetCurrentDurability(durability);
         }
     }
 

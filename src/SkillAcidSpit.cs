@@ -20,9 +20,9 @@ public class SkillAcidSpit : Ability
     public override List<Card> CalculateTargets(Character target = null)
     {
         List<Card> targets = new List<Card>();
-        foreach (Creature item in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
+        foreach (Creature creature in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
         {
-            targets.Add(item);
+            targets.Add(creature);
         }
         targets.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
         return targets;

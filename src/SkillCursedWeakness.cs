@@ -24,37 +24,37 @@ public class SkillCursedWeakness : Ability
                 hero.RemoveCardEffect(cardEffect, null);
             }
         }
-        using (List<Card>.Enumerator enumerator2 = hero.controllingPlayer.cardsInPlay.GetEnumerator())
+        using (List<Card>.Enumerator cardsInPlayEnumerator = hero.controllingPlayer.cardsInPlay.GetEnumerator())
         {
-            while (enumerator2.MoveNext())
+            while (cardsInPlayEnumerator.MoveNext())
             {
-                foreach (CardEffect cardEffect2 in enumerator2.Current.currentEffects.ToArray())
+                foreach (CardEffect creatureEffect in cardsInPlayEnumerator.Current.currentEffects.ToArray())
                 {
-                    if (cardEffect2.originatingCard == this.thisCard())
+                    if (creatureEffect.originatingCard == this.thisCard())
                     {
-                        enumerator2.Current.RemoveCardEffect(cardEffect2, null);
+                        cardsInPlayEnumerator.Current.RemoveCardEffect(creatureEffect, null);
                     }
                 }
             }
         }
-        int num = 0;
-        using (List<Card>.Enumerator enumerator3 = hero.controllingPlayer.cardsInHand.GetEnumerator())
+        int matchingCardsInHand = 0;
+        using (List<Card>.Enumerator handEnumerator = hero.controllingPlayer.cardsInHand.GetEnumerator())
         {
-            while (enumerator3.MoveNext())
+            while (handEnumerator.MoveNext())
             {
-                if (this.triggeringCards.Contains(enumerator3.Current.originalTemplate))
+                if (this.triggeringCards.Contains(handEnumerator.Current.originalTemplate))
                 {
-                    num++;
+                    matchingCardsInHand++;
                 }
             }
         }
         // The hero gets one stack per matching card. Creatures get the same number of stacks only
         // when 3 or more cards match. For example, 2 cards give the hero 2 and creatures none,
         // while 3 cards give each of them 3.
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < matchingCardsInHand; i++)
         {
             hero.ApplyCardEffect(this.effectToAdd, this);
-            if (num >= 3)
+            if (matchingCardsInHand >= 3)
             {
                 foreach (Card card in hero.controllingPlayer.cardsInPlay)
                 {

@@ -9,15 +9,15 @@ public class SkillDuplication : Ability
     {
         // Copies at most 7 enemy creatures, in board order, as non-collectible cards. With 9
         // enemies the last 2 are skipped.
-        int num = 7;
+        int copiesLeft = 7;
         foreach (Card card in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
         {
-            if (num > 0)
+            if (copiesLeft > 0)
             {
-                Card card2 = this.thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
-                card2.collectible = false;
-                this.thisCard().controllingPlayer.SummonCreature((Creature)card2, false);
-                num--;
+                Card copy = this.thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
+                copy.collectible = false;
+                this.thisCard().controllingPlayer.SummonCreature((Creature)copy, false);
+                copiesLeft--;
             }
         }
         // Resources drop to 0 even when fewer than 7 creatures are copied.

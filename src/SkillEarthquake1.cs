@@ -12,9 +12,9 @@ public class SkillEarthquake1 : Ability
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
         List<Character> targets = new List<Character>();
-        foreach (Character item in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
+        foreach (Character creature in this.thisCard().controllingPlayer.GetOpponent().cardsInPlay)
         {
-            targets.Add(item);
+            targets.Add(creature);
         }
         targets.Add(this.thisCard().controllingPlayer.GetOpponent().GetHero());
         foreach (Character character in targets)

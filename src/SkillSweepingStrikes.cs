@@ -18,14 +18,14 @@ public class SkillSweepingStrikes : Ability
         List<Card> targets = new List<Card>();
         // Targets are the cards directly left and right of the defender in its controller's play
         // list. An edge position yields only one neighbour, and a defender gone from play none.
-        int num = this.defender.controllingPlayer.cardsInPlay.IndexOf(this.defender);
-        if (num - 1 >= 0)
+        int defenderIndex = this.defender.controllingPlayer.cardsInPlay.IndexOf(this.defender);
+        if (defenderIndex - 1 >= 0)
         {
-            targets.Add(this.defender.controllingPlayer.cardsInPlay[num - 1]);
+            targets.Add(this.defender.controllingPlayer.cardsInPlay[defenderIndex - 1]);
         }
-        if (num >= 0 && num + 1 < this.defender.controllingPlayer.cardsInPlay.Count)
+        if (defenderIndex >= 0 && defenderIndex + 1 < this.defender.controllingPlayer.cardsInPlay.Count)
         {
-            targets.Add(this.defender.controllingPlayer.cardsInPlay[num + 1]);
+            targets.Add(this.defender.controllingPlayer.cardsInPlay[defenderIndex + 1]);
         }
         return targets;
     }

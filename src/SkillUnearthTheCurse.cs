@@ -8,14 +8,14 @@ public class SkillUnearthTheCurse : Ability
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        foreach (Card item in this.thisCard().controllingPlayer.cardsInDiscardPile)
+        foreach (Card discardedCard in this.thisCard().controllingPlayer.cardsInDiscardPile)
         {
-            if (item is Creature && item.originalTemplate == this.creatureToReSummonTemplate)
+            if (discardedCard is Creature && discardedCard.originalTemplate == this.creatureToReSummonTemplate)
             {
                 // Returning right after the removal keeps the foreach from continuing over a
                 // modified list.
-                this.thisCard().controllingPlayer.cardsInDiscardPile.RemoveAt(this.thisCard().controllingPlayer.cardsInDiscardPile.IndexOf(item));
-                this.thisCard().controllingPlayer.SummonCreature((Creature)item);
+                this.thisCard().controllingPlayer.cardsInDiscardPile.RemoveAt(this.thisCard().controllingPlayer.cardsInDiscardPile.IndexOf(discardedCard));
+                this.thisCard().controllingPlayer.SummonCreature((Creature)discardedCard);
                 return;
             }
         }
@@ -29,9 +29,9 @@ public class SkillUnearthTheCurse : Ability
     {
         // The AI only picks a target when a matching creature can be resummoned, and returns null
         // otherwise.
-        foreach (Card item in this.thisCard().controllingPlayer.cardsInDiscardPile)
+        foreach (Card discardedCard in this.thisCard().controllingPlayer.cardsInDiscardPile)
         {
-            if (item is Creature && item.originalTemplate == this.creatureToReSummonTemplate)
+            if (discardedCard is Creature && discardedCard.originalTemplate == this.creatureToReSummonTemplate)
             {
                 return this.thisCard().controllingPlayer.GetHero();
             }

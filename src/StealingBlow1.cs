@@ -19,10 +19,10 @@ public class StealingBlow1 : Damage
             {
                 var card = targetCard;
                 thisCard().controllingPlayer.GetOpponent().RemoveCardFromGame(card);
-                var card2 = this.thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
+                var copy = this.thisCard().controllingPlayer.CreateCardFromTemplate(card.originalTemplate);
                 // The integer Range excludes the count, so the copy never lands past the last
                 // existing slot.
-                thisCard().controllingPlayer.PutCardIntoDeck(card2, UnityEngine.Random.Range(0, this.thisCard().controllingPlayer.cardsInDeck.Count));
+                thisCard().controllingPlayer.PutCardIntoDeck(copy, UnityEngine.Random.Range(0, this.thisCard().controllingPlayer.cardsInDeck.Count));
             }
             // Healing happens whether or not the target died.
             this.thisCard().controllingPlayer.GetHero().RestoreLifeFrom(this.thisCard(), lifeToHeal);

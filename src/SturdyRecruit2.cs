@@ -15,7 +15,7 @@ public class SturdyRecruit2 : Ability
                 weapons.Remove(card);
             }
         }
-        Card card2 = this.thisCard().controllingPlayer.CreateCardFromTemplate(weapons[UnityEngine.Random.Range(0, weapons.Count)]);
-        this.thisCard().controllingPlayer.ReturnCardToHand(card2);
+        Card newWeapon = this.thisCard().controllingPlayer.CreateCardFromTemplate(weapons[UnityEngine.Random.Range(0, weapons.Count)]);
+        this.thisCard().controllingPlayer.ReturnCardToHand(newWeapon);
     }
 }

@@ -19,8 +19,8 @@ public class SummonCreature : Ability
             }
             else
             {
-                Card card2 = this.thisCard().controllingPlayer.GetOpponent().CreateCardFromTemplate(this.creatureToSummon);
-                this.thisCard().controllingPlayer.GetOpponent().SummonCreature((Creature)card2);
+                Card card = this.thisCard().controllingPlayer.GetOpponent().CreateCardFromTemplate(this.creatureToSummon);
+                this.thisCard().controllingPlayer.GetOpponent().SummonCreature((Creature)card);
             }
         }
     }

@@ -29,10 +29,10 @@ public class SummonGainsAttack : Ability
         }
         // The AI picks its own creature with the highest current attack and returns null when none
         // qualifies.
-        IOrderedEnumerable<Card> orderedEnumerable = targets.OrderByDescending(x => ((Character)x).GetCurrentAttack(null));
+        IOrderedEnumerable<Card> targetsByAttack = targets.OrderByDescending(x => ((Character)x).GetCurrentAttack(null));
         if (targets.Count > 0)
         {
-            return (Character)orderedEnumerable.First();
+            return (Character)targetsByAttack.First();
         }
         return null;
     }

@@ -8,8 +8,8 @@ public class WeaponBeginsGameEquipped : Ability
     {
         // The cast throws InvalidCastException if this ability is attached to a card that is not a
         // Weapon.
-        Weapon wp = (Weapon)thisCard();
-        thisCard().controllingPlayer.EquipWeapon(wp, false);
+        Weapon weapon = (Weapon)thisCard();
+        thisCard().controllingPlayer.EquipWeapon(weapon, false);
     }
 
     /// <summary>
