@@ -23,10 +23,10 @@ public class MinorRestorationHeroOnly : MinorRestoration
             // offensive that it may target, and null otherwise.
             for (int index = hero.currentEffects.Count - 1; index >= 0; --index)
             {
-                if (hero.currentEffects[index].aiHintOffensive && this.CanTargetCard((Card)hero))
+                if (hero.currentEffects[index].aiHintOffensive && this.CanTargetCard(hero))
                     return hero;
             }
         }
-        return (Character)null;
+        return null;
     }
 }

@@ -31,7 +31,7 @@ public class SkillArcaneMastery : Damage
     /// </summary>
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt((float)(this.damageAmount * this.thisCard().controllingPlayer.GetHero().GetLevelForClass(HeroClass.Mage)) / 2f), this.damageType, null, false, false);
+        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt((this.damageAmount * this.thisCard().controllingPlayer.GetHero().GetLevelForClass(HeroClass.Mage)) / 2f), this.damageType, null, false, false);
     }
 
     public void OnCardCast(CastableCastEvent gameEvent)

@@ -15,12 +15,12 @@ public class SkillGainUsesWhenSummonDestroyed : Ability
 	public override void OnCardDestroyed (CardDestroyedEvent gameEvent)
 	{
 		if (gameEvent.card is Creature) {
-			Creature tempCreature = (Creature)gameEvent.card;
+			Creature creature = (Creature)gameEvent.card;
 			bool addToList = false;
 			// An empty include list matches every race; otherwise any one listed race is enough.
 			if (racesToInclude.Count > 0) {
 				foreach (Race race in racesToInclude) {
-					if (tempCreature.race.Contains (race)) {
+					if (creature.race.Contains (race)) {
 						addToList = true;
 						break;
 					}
@@ -31,7 +31,7 @@ public class SkillGainUsesWhenSummonDestroyed : Ability
 			// Exclusion runs after inclusion, so a race in both lists blocks the trigger.
 			if (racesToExclude.Count > 0) {
 				foreach (Race race in racesToExclude) {
-					if (tempCreature.race.Contains (race)) {
+					if (creature.race.Contains (race)) {
 						addToList = false;
 						break;
 					}

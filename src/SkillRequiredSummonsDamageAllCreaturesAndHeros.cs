@@ -13,8 +13,7 @@ public class SkillRequiredSummonsDamageAllCreaturesAndHeros : Ability
 			if (((Character)targetCard).IsInPlay())
 			{
 				// Damage is always baseDamage, with no scaling.
-				int newdamageAmount = baseDamage;
-				((Character)targetCard).TakeDamageFrom(thisCard(), newdamageAmount, damageType);
+				((Character)targetCard).TakeDamageFrom(thisCard(), baseDamage, damageType);
 			}
 		}
 	}

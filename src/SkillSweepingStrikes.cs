@@ -10,7 +10,7 @@ public class SkillSweepingStrikes : Ability
 
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
-        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt((float)this.damageAmount / 2f), this.damageType);
+        ((Character)targetCard).TakeDamageFrom(this.thisCard(), Mathf.FloorToInt(this.damageAmount / 2f), this.damageType);
     }
 
     public override List<Card> CalculateTargets(Character target = null)
@@ -34,7 +34,7 @@ public class SkillSweepingStrikes : Ability
     {
         // Requires a melee weapon, this player's turn, a non-hero defender and more than 1 damage,
         // so the halved damage is never zero.
-        if (gameEvent.amount > 1 && gameEvent.attackerCard == this.thisCard().controllingPlayer.GetHero() && (bool)this.thisCard().controllingPlayer.currentWeapon && 
+        if (gameEvent.amount > 1 && gameEvent.attackerCard == this.thisCard().controllingPlayer.GetHero() && this.thisCard().controllingPlayer.currentWeapon && 
             !this.thisCard().controllingPlayer.currentWeapon.isRanged && base.GC().GetCurrentPlayer() == this.thisCard().controllingPlayer && !(gameEvent.defenderCard is Hero))
         {
             this.defender = gameEvent.defenderCard;

@@ -26,7 +26,7 @@ public class SkillTwinLightning : Damage
             this.newTarget = (Character)gameEvent.defenderCard;
             // The echo is a percentage of the original damage, rounded down. 7 damage at 20% gives
             // 1.
-            this.damageAmount = Mathf.FloorToInt((float)(gameEvent.amount * this.modifiedDamagePercentage) * 0.01f);
+            this.damageAmount = Mathf.FloorToInt((gameEvent.amount * this.modifiedDamagePercentage) * 0.01f);
             base.GC().StackTrigger(this);
         }
     }

@@ -10,7 +10,7 @@ public class StrongBrute1 : Ability
         // Restores one attack only after it is spent, and only while hero life is at or below the
         // threshold. With 30 max life at 50%, 15 or less qualifies.
         if (targetCard is Character && ((Character)targetCard).IsInPlay() && ((Character)targetCard).GetAttacksRemainingThisTurn() == 0 && 
-            (float)this.thisCard().controllingPlayer.GetHero().GetCurrentLife() <= (float)this.percentageLifeThreshold / 100f * (float)this.thisCard().controllingPlayer.GetHero().maxLife)
+            this.thisCard().controllingPlayer.GetHero().GetCurrentLife() <= this.percentageLifeThreshold / 100f * this.thisCard().controllingPlayer.GetHero().maxLife)
         {
             ((Character)targetCard).SetAttacksRemainingThisTurn(1);
         }
