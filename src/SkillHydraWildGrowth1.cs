@@ -8,17 +8,17 @@ public class SkillHydraWildGrowth1 : Ability
 
 	public override void AbilityFunction (AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
-		List<Creature> currentHydraHeadTemplates = new List<Creature> ();
+		List<Creature> hydraHeadsInPlay = new List<Creature> ();
 		Card[] cardsInPlay = thisCard ().controllingPlayer.cardsInPlay.ToArray ();
 		foreach (Creature creature in cardsInPlay) {
 			if (hydraHeadTemplates.Contains (creature.originalTemplate)) {
-				currentHydraHeadTemplates.Add (creature);
+				hydraHeadsInPlay.Add (creature);
 			}
 		}
 		// Does nothing when no head is in play.
-		if (currentHydraHeadTemplates.Count > 0) {
+		if (hydraHeadsInPlay.Count > 0) {
 			// Integer Random.Range excludes the max, so every head in play is equally likely.
-			Creature targetCreature = currentHydraHeadTemplates [Random.Range (0, currentHydraHeadTemplates.Count)];
+			Creature targetCreature = hydraHeadsInPlay [Random.Range (0, hydraHeadsInPlay.Count)];
 			// Adds to the unmodified attack rather than the displayed one.
 			targetCreature.SetCurrentAttack (targetCreature.GetUnmodifiedCurrentAttack () + attackDamageToAdd);
 		}

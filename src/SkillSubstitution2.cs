@@ -7,16 +7,16 @@ public class SkillSubstitution2 : Ability
 	/// <summary>
 	/// One entry per stacked trigger; AbilityFunction consumes from the front.
 	/// </summary>
-	private List<Card> newTargetCard = new List<Card> ();
+	private List<Card> newTargetCards = new List<Card> ();
 
 	public override void AbilityFunction (AbilityAffectedCardEvent gameEvent, Card targetCard)
 	{
 		// Returned only if the card is still in its owner's discard pile when the trigger
 		// resolves.
-		if (newTargetCard [0].controllingPlayer.cardsInDiscardPile.Contains(newTargetCard [0])) {
-			newTargetCard [0].controllingPlayer.ReturnCardToHand (newTargetCard [0]);
+		if (newTargetCards [0].controllingPlayer.cardsInDiscardPile.Contains(newTargetCards [0])) {
+			newTargetCards [0].controllingPlayer.ReturnCardToHand (newTargetCards [0]);
 		}
-		newTargetCard.RemoveAt (0);
+		newTargetCards.RemoveAt (0);
 	}
 
 	public override void OnCardDestroyed (CardDestroyedEvent gameEvent)
@@ -24,7 +24,7 @@ public class SkillSubstitution2 : Ability
 		if (gameEvent.card.controllingPlayer == thisCard ().controllingPlayer 
 			&& gameEvent.card is Creature && gameEvent.card.hasTag(CardTag.Ninja) 
 		    && Random.Range (0f, 1f) <= chanceToReturn) {
-			newTargetCard.Add (gameEvent.card);
+			newTargetCards.Add (gameEvent.card);
 			GC ().StackTrigger (this);
 		}
 	}
