@@ -165,17 +165,17 @@ public class CraftingMenu : BaseGameSystem
 
     private void ClearInventoryPanel()
     {
-        foreach (Transform card in inventoryPanel)
+        foreach (Transform slot in inventoryPanel)
         {
-            Destroy(card.gameObject);
+            Destroy(slot.gameObject);
         }
     }
 
     private void ClearCraftingPanel()
     {
-        foreach (Transform card in craftSlotsPanel)
+        foreach (Transform slot in craftSlotsPanel)
         {
-            Destroy(card.gameObject);
+            Destroy(slot.gameObject);
         }
     }
 
@@ -287,10 +287,10 @@ public class CraftingMenu : BaseGameSystem
             {
                 if (existingCard.cardRepresented == card)
                 {
-                    var num = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
+                    var copies = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
                     // The canvas sits under CardHolder, so parent.parent is the slot that holds
                     // the count text.
-                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + num.ToString();
+                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + copies.ToString();
                     break;
                 }
             }
@@ -314,9 +314,9 @@ public class CraftingMenu : BaseGameSystem
             if (existingCard.cardRepresented == card)
             {
                 // Remaining inventory copies. At zero the whole slot is destroyed.
-                var num = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, MS().heroMenu.deckBuilder.cardsOwned) - MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
-                if (num > 0)
-                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + num.ToString();
+                var copies = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, MS().heroMenu.deckBuilder.cardsOwned) - MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
+                if (copies > 0)
+                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + copies.ToString();
 
                 else
                 {
@@ -339,16 +339,16 @@ public class CraftingMenu : BaseGameSystem
             return;
 
 
-        var num = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, MS().heroMenu.deckBuilder.cardsOwned) - MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
+        var copies = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, MS().heroMenu.deckBuilder.cardsOwned) - MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
         // Above 1 the slot already exists. At 1 the card had no slot because all its copies were
         // on the bench, so one is created.
-        if (num > 1)
+        if (copies > 1)
         {
             foreach (CardCanvas existingCard in inventoryPanel.GetComponentsInChildren<CardCanvas>())
             {
                 if (existingCard.cardRepresented == card)
                 {
-                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + num.ToString();
+                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + copies.ToString();
                     break;
                 }
             }
@@ -373,9 +373,9 @@ public class CraftingMenu : BaseGameSystem
             if (existingCard.cardRepresented == card)
             {
 
-                var num = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
-                if (num > 0)
-                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + num.ToString();
+                var copies = MS().heroMenu.deckBuilder.GetCopiesOfCardInList(card, craftCards);
+                if (copies > 0)
+                    existingCard.transform.parent.parent.Find("Image/Text").GetComponent<Text>().text = "x" + copies.ToString();
                 else
                 {
                     Destroy(existingCard.transform.parent.parent.gameObject);
@@ -542,11 +542,11 @@ public class CraftingMenu : BaseGameSystem
     public void DrawRecipes() {
         HideExpandedCard();
         recipeBook.SetActive(true);
-        List<CraftingRecipe> newList = new List<CraftingRecipe>();
+        List<CraftingRecipe> unlockedRecipes = new List<CraftingRecipe>();
         // The book lists only recipes from completed battles, not allRecipes.
         foreach (var battle in MS().campaignMenu.questMenu.completedBattles)
         {
-            newList.AddRange(battle.craftingRecipes);
+            unlockedRecipes.AddRange(battle.craftingRecipes);
         }
 
 
@@ -556,7 +556,7 @@ public class CraftingMenu : BaseGameSystem
             Destroy(recipePanel.gameObject);
         }
 
-        foreach (var recipe in newList)
+        foreach (var recipe in unlockedRecipes)
         {
             GameObject recipeItem = Instantiate(recipeItemPrefab, recipesPanel);
 
@@ -571,7 +571,7 @@ public class CraftingMenu : BaseGameSystem
             recipeItem.GetComponentInChildren<Text>().text = cardsInString;
         }
         // Each row is 140 units tall, e.g. 5 recipes give a height of 700.
-        recipesPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(recipesPanel.GetComponent<RectTransform>().sizeDelta.x, newList.Count * 140);
+        recipesPanel.GetComponent<RectTransform>().sizeDelta = new Vector2(recipesPanel.GetComponent<RectTransform>().sizeDelta.x, unlockedRecipes.Count * 140);
     }
 
     public void CloseRecipeBook()

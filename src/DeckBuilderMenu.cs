@@ -88,8 +88,8 @@ public class DeckBuilderMenu : BaseGameSystem
                     }
                 }
             }
-            Vector3 pz = MS().menuCamera.ScreenToWorldPoint(Input.mousePosition);
-            cardBeingDraggedShadow.transform.position = new Vector3(pz.x, pz.y, -10);
+            Vector3 pos = MS().menuCamera.ScreenToWorldPoint(Input.mousePosition);
+            cardBeingDraggedShadow.transform.position = new Vector3(pos.x, pos.y, -10);
 
             if (Input.GetMouseButtonUp(0))
             {
@@ -202,15 +202,15 @@ public class DeckBuilderMenu : BaseGameSystem
 
 	public int GetCopiesOfCardInList(Card cardToCheck, List<Card> cardList)
 	{
-		int returnVal = 0;
+		int copies = 0;
 		for (int i = 0; i < cardList.Count; i++)
 		{
 			if (cardList[i] == cardToCheck)
 			{
-				returnVal++;
+				copies++;
 			}
 		}
-		return returnVal;
+		return copies;
 	}
 
 	private void RenderLists()
@@ -235,36 +235,36 @@ public class DeckBuilderMenu : BaseGameSystem
 		// per page.
 		maxCards = Mathf.FloorToInt(displayListTransform.GetComponent<RectTransform>().rect.width/162) * 2;
 		displayListTransform.GetComponent<GridLayoutGroup>().constraintCount = maxCards / 2;
-		List<Card> booksInList = new List<Card>();
-		booksInList.AddRange(cardsOwned);
+		List<Card> unusedCards = new List<Card>();
+		unusedCards.AddRange(cardsOwned);
 		// Remove drops only one occurrence, so each copy in the deck or skill bar subtracts one
 		// from the owned count shown as "x".
 		foreach (Card inDeck in cardsInDeck)
 		{
-			booksInList.Remove(inDeck);
+			unusedCards.Remove(inDeck);
 		}
 		foreach (Card skillEquipped in skillsEquipped)
 		{
-			booksInList.Remove(skillEquipped);
+			unusedCards.Remove(skillEquipped);
 		}
 
 		displayCards.Clear();
-		foreach (Card bookInList in booksInList.OrderBy(x => x.GetCardName()).OrderBy(x => x.manaCost))
+		foreach (Card unusedCard in unusedCards.OrderBy(x => x.GetCardName()).OrderBy(x => x.manaCost))
 		{
-			if (bookInList is Weapon)
+			if (unusedCard is Weapon)
 			{
-				if(showWeapons && !displayCards.Contains(bookInList))
-					displayCards.Add(bookInList);
+				if(showWeapons && !displayCards.Contains(unusedCard))
+					displayCards.Add(unusedCard);
 			}
-			else if (bookInList is Skill)
+			else if (unusedCard is Skill)
 			{
-				if(showSkills && !displayCards.Contains(bookInList))
-					displayCards.Add(bookInList);
+				if(showSkills && !displayCards.Contains(unusedCard))
+					displayCards.Add(unusedCard);
 			}
 			else
 			{
-				if(showOtherCards && !displayCards.Contains(bookInList))
-					displayCards.Add(bookInList);
+				if(showOtherCards && !displayCards.Contains(unusedCard))
+					displayCards.Add(unusedCard);
 			}
 		}
 
@@ -294,7 +294,7 @@ public class DeckBuilderMenu : BaseGameSystem
 				Card displayedCard = displayCards[pageNumber * maxCards + i];
 				newCardPanel.GetComponentInChildren<CardCanvas>().RenderMenuCard(displayedCard);
 
-				newCardPanel.Find("Image/Text").GetComponent<Text>().text = "x" + GetCopiesOfCardInList(displayedCard, booksInList);
+				newCardPanel.Find("Image/Text").GetComponent<Text>().text = "x" + GetCopiesOfCardInList(displayedCard, unusedCards);
 			}
 		}
 		leftScrollCardsButton.SetActive(displayCards.Count > maxCards);

@@ -220,10 +220,10 @@ public class RogueLikeDeckMenu : BaseGameSystem
 
         foreach (var skill in skillsEquipped)
         {
-            var math = Instantiate(cardOnBoardCanvasPrefab.gameObject, skillListTransform);
-            math.GetComponent<CardOnBoardCanvas>().RenderMenuCard(skill);
-            MS().heroMenu.SetLayersForAllChildren(math.transform, gameObject.layer);
-            math.transform.localScale = Vector3.one * 1.4f;
+            var skillCanvas = Instantiate(cardOnBoardCanvasPrefab.gameObject, skillListTransform);
+            skillCanvas.GetComponent<CardOnBoardCanvas>().RenderMenuCard(skill);
+            MS().heroMenu.SetLayersForAllChildren(skillCanvas.transform, gameObject.layer);
+            skillCanvas.transform.localScale = Vector3.one * 1.4f;
         }
         // Pads the skill row to three slots; with three or more skills no placeholder is added.
         for (int i = 0; i < 3 - skillsEquipped.Count; i++)
@@ -466,25 +466,25 @@ public class RogueLikeDeckMenu : BaseGameSystem
         var loadedProgress = PlayerPrefs.GetString("rogueLikeSave") == "" ? new RogueLikeSavedProgress() : RogueLikeSavedProgress.CreateFromJSONString(PlayerPrefs.GetString("rogueLikeSave"));
         //Deck stuff
         cardsInDeck.Clear();
-        foreach (var cardIDs in loadedProgress.cardsInDeck)
+        foreach (var cardID in loadedProgress.cardsInDeck)
         {
-            var card = GetCardByID(cardIDs);
+            var card = GetCardByID(cardID);
             // IDs that no longer resolve are dropped, so a save still loads after a card leaves
             // the pool.
             if(card!=null)
                 cardsInDeck.Add(card);
         }
         skillsEquipped.Clear();
-        foreach (var cardIDs in loadedProgress.skillsEquipped)
+        foreach (var cardID in loadedProgress.skillsEquipped)
         {
-            var card = GetCardByID(cardIDs);
+            var card = GetCardByID(cardID);
             if (card != null)
                 skillsEquipped.Add(card);
         }
         cardChoices.Clear();
-        foreach (var cardIDs in loadedProgress.cardChoices)
+        foreach (var cardID in loadedProgress.cardChoices)
         {
-            var card = GetCardByID(cardIDs);
+            var card = GetCardByID(cardID);
             if (card != null)
                 cardChoices.Add(card);
         }

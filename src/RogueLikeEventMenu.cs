@@ -86,18 +86,18 @@ public class RogueLikeEventMenu : BaseGameSystem
         // GetComponentsInChildren skips inactive objects, so all three slots are reactivated
         // first. Slot i shows card i, and slots past the list are hidden. Example: 2 cards show
         // slots 0 and 1 and hide slot 2.
-        int disabled = 0;
+        int slotIndex = 0;
         foreach (CardCanvas cc in rewardPanel.GetComponentsInChildren<CardCanvas>())
         {
-            if (cardsToShow.Count > disabled)
+            if (cardsToShow.Count > slotIndex)
             {
-                cc.RenderMenuCard(cardsToShow[disabled]);
+                cc.RenderMenuCard(cardsToShow[slotIndex]);
             }
             else
             {
-                rewardPanel.GetChild(0).GetChild(disabled).gameObject.SetActive(false);
+                rewardPanel.GetChild(0).GetChild(slotIndex).gameObject.SetActive(false);
             }
-            disabled++;
+            slotIndex++;
         }
 
     }
@@ -120,14 +120,14 @@ public class RogueLikeEventMenu : BaseGameSystem
         {
             Destroy(child.gameObject);
         }
-        foreach (string sss in currentEvent.steps[currentStep].choiceStrings)
+        foreach (string choiceString in currentEvent.steps[currentStep].choiceStrings)
         {
-            GameObject t = Instantiate(choiceOptionPrefab, choicePanel);
-            ChoiceOption c = t.GetComponent<ChoiceOption>();
-            c.optionText.text = sss;
+            GameObject optionObject = Instantiate(choiceOptionPrefab, choicePanel);
+            ChoiceOption option = optionObject.GetComponent<ChoiceOption>();
+            option.optionText.text = choiceString;
             // The button's number is the choice's position in choiceStrings, which is what
             // ExecuteOptionCode receives.
-            c.optionInt = currentEvent.steps[currentStep].choiceStrings.IndexOf(sss);
+            option.optionInt = currentEvent.steps[currentStep].choiceStrings.IndexOf(choiceString);
         }
     }
 

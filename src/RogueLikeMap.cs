@@ -108,7 +108,7 @@ public class RogueLikeMap : BaseGameSystem
         playerCurrentPoint = null;
         // Int Range excludes its max, so the loot column is 5 to 10 and never lands on column 0,
         // 1, 13, 14 or 15.
-        int _yellowColumnIndex = UnityEngine.Random.Range(5, 11);
+        int yellowColumnIndex = UnityEngine.Random.Range(5, 11);
         for (int col = 0; col < 16; col++)
         {
             // Column 0 holds 2 to maxPointsPerLine easy encounters with no back links, and
@@ -158,7 +158,7 @@ public class RogueLikeMap : BaseGameSystem
                     campfirePoint.linkedBackPoints.Add(previousPoint);
                     allMapPoints.Add(campfirePoint);
                 }
-            } else if (col == _yellowColumnIndex)
+            } else if (col == yellowColumnIndex)
             {
                 //Generate Yellows
                 //This point will be for each point behind it
@@ -245,14 +245,14 @@ public class RogueLikeMap : BaseGameSystem
                     point.linkedBackPoints.Add(GetNextPreviousValidPointFromPoint(point));
 
                     //Each number of points connected below it becomes less likely
-                    int randomRollLood = 2;
+                    int linkRollRange = 2;
                     // Each extra link has chance 1/2, then 1/4, then 1/6, because the range grows
                     // by 2 each time. Two extra links therefore come up 1 time in 8. Points are
                     // visited in ascending row order, which GetNextPreviousValidPointFromPoint
                     // relies on.
-                    while (UnityEngine.Random.Range(0, randomRollLood) == 0)
+                    while (UnityEngine.Random.Range(0, linkRollRange) == 0)
                     {
-                        randomRollLood += 2;
+                        linkRollRange += 2;
                         RogueLikePoint toAdd = GetNextPreviousValidPointFromPoint(point);
                         // Stops once no further previous point can be linked without crossing.
                         if (toAdd == null)
@@ -265,11 +265,11 @@ public class RogueLikeMap : BaseGameSystem
                     // A point behind a Shop, CampSite or MediumEncounter is recast as Unknown or
                     // EasyEncounter, 50/50, replacing its rolled type. With several such links,
                     // the last roll wins.
-                    foreach (RogueLikePoint previoussPoint in point.linkedBackPoints)
+                    foreach (RogueLikePoint previousPoint in point.linkedBackPoints)
                     {
-                        if (previoussPoint.pointType == RogueLikePointType.Shop ||
-                            previoussPoint.pointType == RogueLikePointType.CampSite ||
-                            previoussPoint.pointType == RogueLikePointType.MediumEncounter)
+                        if (previousPoint.pointType == RogueLikePointType.Shop ||
+                            previousPoint.pointType == RogueLikePointType.CampSite ||
+                            previousPoint.pointType == RogueLikePointType.MediumEncounter)
                         {
                             if (UnityEngine.Random.Range(0, 2) == 0)
                             {
@@ -520,8 +520,8 @@ public class RogueLikeMap : BaseGameSystem
         }
 
         // Backgrounds cycle every four seasons, so mapBackgrounds needs at least four sprites.
-        int currentMapBackgrponydIndex = seasonsCompleted % 4;
-        Sprite backgroundSprite = mapBackgrounds[currentMapBackgrponydIndex];
+        int backgroundIndex = seasonsCompleted % 4;
+        Sprite backgroundSprite = mapBackgrounds[backgroundIndex];
         foreach (Image image in mapBackground.GetComponentsInChildren<Image>())
         {
             image.sprite = backgroundSprite;
@@ -740,8 +740,8 @@ public class RogueLikeMap : BaseGameSystem
         int chapterCompleted = 14 + point.col + 1 + (6 * seasonsCompleted);
         // Example: column 3 in season 0 gives 14 + 3 + 1 = 18. Easy life is then 16 to 19 and
         // medium life 32 to 39, because int Range excludes its max.
-        int minAttack = chapterCompleted - 2;
-        int maxAttack = chapterCompleted + 2;
+        int minLife = chapterCompleted - 2;
+        int maxLife = chapterCompleted + 2;
 
         // Cleared so a previous boss's setup action does not carry into this battle.
         battle.gameSetupAction = null;
@@ -755,7 +755,7 @@ public class RogueLikeMap : BaseGameSystem
 
         if (point.pointType == RogueLikePointType.EasyEncounter)
         {
-            battle.deck2.hero.initialLife = UnityEngine.Random.Range(minAttack, maxAttack);
+            battle.deck2.hero.initialLife = UnityEngine.Random.Range(minLife, maxLife);
             // Gold is 10 to 20 here, 20 to 40 for medium and 40 to 60 for the boss.
             battle.goldRewarded = UnityEngine.Random.Range(10, 21);
             battle.deck2.hero.SetCurrentLife(battle.deck2.hero.initialLife);
@@ -763,14 +763,14 @@ public class RogueLikeMap : BaseGameSystem
 
         if (point.pointType == RogueLikePointType.MediumEncounter)
         {
-            battle.deck2.hero.initialLife = UnityEngine.Random.Range(minAttack * 2, maxAttack * 2);
+            battle.deck2.hero.initialLife = UnityEngine.Random.Range(minLife * 2, maxLife * 2);
             battle.goldRewarded = UnityEngine.Random.Range(20, 41);
             battle.deck2.hero.SetCurrentLife(battle.deck2.hero.initialLife);
         }
 
         if (point.pointType == RogueLikePointType.BossEncounter)
         {
-            battle.deck2.hero.initialLife = UnityEngine.Random.Range(minAttack * 3, maxAttack * 3);
+            battle.deck2.hero.initialLife = UnityEngine.Random.Range(minLife * 3, maxLife * 3);
             battle.goldRewarded = UnityEngine.Random.Range(40, 61);
 
             //Actually work out adjustments
