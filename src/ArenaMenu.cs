@@ -128,10 +128,10 @@ public class ArenaMenu : BaseGameSystem
             GameObject.Destroy(childTransform.gameObject);
         }
 
-        foreach (var item in skillsEquipped)
+        foreach (var skill in skillsEquipped)
         {
             GameObject newPanel = Instantiate(cardOnBoardCanvasPrefab.gameObject, skillListTransform);
-            newPanel.GetComponent<CardOnBoardCanvas>().RenderMenuCard(item);
+            newPanel.GetComponent<CardOnBoardCanvas>().RenderMenuCard(skill);
             MS().heroMenu.SetLayersForAllChildren(newPanel.transform, gameObject.layer);
             newPanel.transform.localScale = Vector3.one * 1.4f;
         }
@@ -306,7 +306,7 @@ public class ArenaMenu : BaseGameSystem
                     }
 
                     numOfTests++;
-                } while (true && numOfTests <= 10000);
+                } while (numOfTests <= 10000);
             }
         }
 
@@ -358,7 +358,7 @@ public class ArenaMenu : BaseGameSystem
             if (battle.deck2.hero.sprites[0] != battle.deck1.hero.sprites[0]) 
                 break;
             numOfTests++;
-        } while (true && numOfTests <= 10000);
+        } while (numOfTests <= 10000);
 
         battle.deck1.startingCards.Clear();
         battle.deck1.startingCards.AddRange(cardsInDeck);
@@ -380,7 +380,7 @@ public class ArenaMenu : BaseGameSystem
                     break;
                 }
                 numOfTests2++;
-            } while (true && numOfTests2 <= 10000);
+            } while (numOfTests2 <= 10000);
         }
 
         List<Card> availableSkills = new List<Card>();
@@ -403,7 +403,7 @@ public class ArenaMenu : BaseGameSystem
                 }
 
                 numOfTests2++;
-            } while (true && numOfTests2 <= 10000);
+            } while (numOfTests2 <= 10000);
         }
 
 
@@ -413,7 +413,7 @@ public class ArenaMenu : BaseGameSystem
         battle.skillsInPlay2.AddRange(availableSkills);
 
         battle.boardInt = UnityEngine.Random.Range(0, CS().boardImages.Count);
-        battle.player1GoesFirst = UnityEngine.Random.Range(0, 2) == 0 ? true : false;
+        battle.player1GoesFirst = UnityEngine.Random.Range(0, 2) == 0;
 
         GC().gameMode = GameMode.Arena;
 

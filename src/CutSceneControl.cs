@@ -57,19 +57,19 @@ public class CutSceneControl : BaseGameSystem, IPointerClickHandler
         // complete.
         if (!GC().testMode && advanceTimer > 0 && !FindObjectOfType<TutorialControl>().HasDigestedMessageType(TutorialMessageType.TutorialComplete))
             return;
-        Transform cutScenePainel = cutScene.transform;
+        Transform cutScenePanel = cutScene.transform;
         // Once the scene has ended, clicks before the cleanup do nothing.
-        if (cutScenePainel.childCount <= currentStep)
+        if (cutScenePanel.childCount <= currentStep)
             return;
         currentStep++;
 
         // Past the last child, the scene ends. The panel is hidden, the end event fires, and
         // cleanup waits 0.7 s.
-        if (cutScenePainel.childCount <= currentStep)
+        if (cutScenePanel.childCount <= currentStep)
         {
 
             ShowDialogue("");
-            cutScenePainel.gameObject.SetActive(false);
+            cutScenePanel.gameObject.SetActive(false);
             GC().Bus.Publish(new CutSceneEndedEvent(cutSceneObj));
             LeanTween.delayedCall(0.7f, () =>
              {
@@ -79,12 +79,12 @@ public class CutSceneControl : BaseGameSystem, IPointerClickHandler
             return;
         }
 
-        foreach (Transform child in cutScenePainel)
+        foreach (Transform child in cutScenePanel)
         {
 
             child.gameObject.SetActive(child.GetSiblingIndex() == currentStep);
         }
-        var newStep = cutScenePainel.GetChild(currentStep).GetComponent<CanvasGroup>();
+        var newStep = cutScenePanel.GetChild(currentStep).GetComponent<CanvasGroup>();
         newStep.alpha = 0;
         LeanTween.alphaCanvas(newStep, 1, 2).setEaseInOutSine();
         // The text key is sceneID plus the 1-based step, e.g. step 0 of "intro" uses "intro1".

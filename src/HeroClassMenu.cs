@@ -14,11 +14,11 @@ public class HeroClassMenu : BaseGameSystem
 	int heroClassInt; //To keep track of the class shown
 
 	/// <summary>
-	/// ii 0 to 6 maps to Warrior through Ninja. Any other value falls back to Warrior.
+	/// classInt 0 to 6 maps to Warrior through Ninja. Any other value falls back to Warrior.
 	/// </summary>
-	public void RenderClass(int ii) //Input the class int, so know which one to show
+	public void RenderClass(int classInt) //Input the class int, so know which one to show
 	{
-		heroClassInt = ii;
+		heroClassInt = classInt;
 
 		gameObject.SetActive(true);
 
@@ -28,37 +28,37 @@ public class HeroClassMenu : BaseGameSystem
 
 
 		//Gets which class is wanted
-		if (ii == 0)
+		if (classInt == 0)
 		{
 			preconDecks = MS().heroMenu.warriorCardChoices;
 			heroClass = HeroClass.Warrior;
 		}
-		if (ii == 1)
+		if (classInt == 1)
 		{
 			preconDecks = MS().heroMenu.mageCardChoices;
 			heroClass = HeroClass.Mage;
 		}
-		if (ii == 2)
+		if (classInt == 2)
 		{
 			preconDecks = MS().heroMenu.priestCardChoices;
 			heroClass = HeroClass.Priest;
 		}
-		if (ii == 3)
+		if (classInt == 3)
 		{
 			preconDecks = MS().heroMenu.rogueCardChoices;
 			heroClass = HeroClass.Rogue;
 		}
-		if (ii == 4)
+		if (classInt == 4)
 		{
 			preconDecks = MS().heroMenu.necromancerCardChoices;
 			heroClass = HeroClass.Necromancer;
 		}
-		if (ii == 5)
+		if (classInt == 5)
 		{
 			preconDecks = MS().heroMenu.monkCardChoices;
 			heroClass = HeroClass.Monk;
 		}
-		if (ii == 6)
+		if (classInt == 6)
 		{
 			preconDecks = MS().heroMenu.ninjaCardChoices;
 			heroClass = HeroClass.Ninja;

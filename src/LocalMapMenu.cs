@@ -61,14 +61,14 @@ public class LocalMapMenu : BaseGameSystem
     /// Spins a full turn around Y in 0.7s, resets the rotation, waits 8s and repeats for as long as
     /// the marker exists.
     /// </summary>
-    void RotateMarker(GameObject obj)
+    void RotateMarker(GameObject marker)
     {
-        LeanTween.rotateAround(obj.gameObject, Vector3.up, 360, 0.7f).setEaseInOutSine().setOnComplete(() =>
+        LeanTween.rotateAround(marker, Vector3.up, 360, 0.7f).setEaseInOutSine().setOnComplete(() =>
         {
-            obj.transform.rotation = Quaternion.identity;
-            LeanTween.delayedCall(obj, 8f, () =>
+            marker.transform.rotation = Quaternion.identity;
+            LeanTween.delayedCall(marker, 8f, () =>
             {
-                RotateMarker(obj);
+                RotateMarker(marker);
             });
         });
     }

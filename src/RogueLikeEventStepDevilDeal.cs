@@ -15,7 +15,7 @@ public class RogueLikeEventStepDevilDeal : RogueLikeEventStep
             //pick a random card that has an upgrade
             Card cardToUpgrade = null;
             // Draws random deck cards, up to 10000 tries, until one has at least one upgrade.
-            for (int a = 0; a < 10000; a++)
+            for (int attempt = 0; attempt < 10000; attempt++)
             {
                 cardToUpgrade = MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck[Random.Range(0, MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck.Count)];
                 if (cardToUpgrade.upgradeCards.Count > 0)
@@ -39,9 +39,9 @@ public class RogueLikeEventStepDevilDeal : RogueLikeEventStep
             MS().rogueLikeMenu.rogueLikeEventMenu.ShowRewardCards(rewardCards, "Upgraded Card in your Deck");
             // Life drops by 15% of max, floored, never below 1. Example: life 30, max 40 gives 30
             // - 6 = 24; life 5, max 40 gives -1, raised to 1.
-            int lastDamage = Mathf.Max(1, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() -
+            int newLife = Mathf.Max(1, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() -
                         MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.maxLife * 0.15f));
-            MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(lastDamage);
+            MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(newLife);
             // Saved once the life is paid, so the upgrade is never kept without its price.
             MS().rogueLikeMenu.rogueLikeEventMenu.SaveProgress();
             GC().Bus.Publish(new NotificationShownEvent("You were reduced to " + MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() + " life!"));

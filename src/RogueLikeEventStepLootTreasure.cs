@@ -18,16 +18,16 @@ public class RogueLikeEventStepLootTreasure : RogueLikeEventStep
                     allPotential.Remove(c);
                 }
             }
-            List<Card> allPotential2 = MS().rogueLikeMenu.rogueLikeDeckMenu.GetAllCardsForLevel(1);
-            foreach (Card c in allPotential2.ToArray())
+            List<Card> rewardPool = MS().rogueLikeMenu.rogueLikeDeckMenu.GetAllCardsForLevel(1);
+            foreach (Card c in rewardPool.ToArray())
             {
                 if (!(c is Sigil))
                 {
-                    allPotential2.Remove(c);
+                    rewardPool.Remove(c);
                 }
             }
-            allPotential2.AddRange(allPotential);
-            Card rewardCard = allPotential2[Random.Range(0,allPotential2.Count)];
+            rewardPool.AddRange(allPotential);
+            Card rewardCard = rewardPool[Random.Range(0,rewardPool.Count)];
             List<Card> rewardCards = new List<Card>();
             rewardCards.Add(rewardCard);
             MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck.AddRange(rewardCards);

@@ -14,9 +14,9 @@ public class RogueLikeEventStepResting : RogueLikeEventStep
         {
             // Heals 25% of max life, floored and capped at max. Example: life 20, max 40 gives 30;
             // life 35 gives 45, capped to 40.
-            int lastHP = Mathf.Min(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.maxLife, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() + +
+            int newLife = Mathf.Min(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.maxLife, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() +
                         MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.maxLife * 0.25f));
-            MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(lastHP);
+            MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(newLife);
             GC().Bus.Publish(new NotificationShownEvent("You were healed to " + MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() + " life!"));
             return true;
         }

@@ -49,8 +49,8 @@ public class RogueLikeEventStepWitchesSpell : RogueLikeEventStep
             MS().rogueLikeMenu.rogueLikeDeckMenu.cardsInDeck.AddRange(rewardCards);
             // Life drops to 75% of current, floored, never below 1. Example: 30 gives 22; 1 gives
             // 0, raised to 1.
-            int lastDamage = Mathf.Max(1, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() * 0.75f));
-            MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(lastDamage);
+            int newLife = Mathf.Max(1, Mathf.FloorToInt(MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() * 0.75f));
+            MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.SetCurrentLife(newLife);
             MS().rogueLikeMenu.rogueLikeEventMenu.SaveProgress();
             MS().rogueLikeMenu.rogueLikeEventMenu.ShowRewardCards(rewardCards, "Added to your Deck");
             GC().Bus.Publish(new NotificationShownEvent("You were reduced to " + MS().rogueLikeMenu.rogueLikeDeckMenu.myDeck.hero.GetCurrentLife() + " life!"));

@@ -25,17 +25,17 @@ public class RogueLikePointButton : BaseGameSystem
             pointButton.GetComponent<Image>().sprite = buttonIcons[(int)mapPoint.pointType];
             foreach (RogueLikePoint backPoint in mapPoint.linkedBackPoints)
             {
-                LineRenderer l = Instantiate(line.gameObject, transform).GetComponent<LineRenderer>();
+                LineRenderer newLine = Instantiate(line.gameObject, transform).GetComponent<LineRenderer>();
                 // Positions are relative to this button, so each line starts at the back point's
                 // button and ends at this button's origin.
                 Vector2 backPointPos = rogueLikeMap.GetButtonForMapPoint(backPoint).GetComponent<RectTransform>().anchoredPosition - GetComponent<RectTransform>().anchoredPosition;
-                l.positionCount = 10;
-                l.SetPosition(0, backPointPos);
-                l.SetPosition(9, Vector3.zero);
-                for (int i = 1; i < l.positionCount - 1; i++)
+                newLine.positionCount = 10;
+                newLine.SetPosition(0, backPointPos);
+                newLine.SetPosition(9, Vector3.zero);
+                for (int i = 1; i < newLine.positionCount - 1; i++)
                 {
-                    Vector3 linePos = Vector3.Lerp(backPointPos, Vector3.zero, ((float)i / (float)l.positionCount));
-                    l.SetPosition(i, linePos);
+                    Vector3 linePos = Vector3.Lerp(backPointPos, Vector3.zero, ((float)i / (float)newLine.positionCount));
+                    newLine.SetPosition(i, linePos);
                 }
             }
             if (mapPoint.pointType == RogueLikePointType.BossEncounter)
