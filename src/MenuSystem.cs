@@ -180,37 +180,37 @@ public class MenuSystem : BaseGameSystem
 		csc.ShowCutScene(introCutScenePrefab.gameObject, "intro");
 	}
 
-	public void StartCardGame(BattleDefinition tm)
+	public void StartCardGame(BattleDefinition battle)
 	{
 		// Display names always come from the hero cards, overwriting any names already set on the
 		// battle.
-		tm.playerName1 = tm.deck1.hero.GetCardName();
-		tm.playerName2 = tm.deck2.hero.GetCardName();
-		battleVersusIntro.ShowMenu(tm);
+		battle.playerName1 = battle.deck1.hero.GetCardName();
+		battle.playerName2 = battle.deck2.hero.GetCardName();
+		battleVersusIntro.ShowMenu(battle);
 		// The versus intro plays for 3.5 s before the menus are hidden and the game is set up.
 		LeanTween.delayedCall(3.5f, () =>
 		{
 			battleVersusIntro.HideMenu();
 			HideMenuSystem();
 			SetupGameEvent e = new SetupGameEvent();
-			e.playerName1 = tm.playerName1;
-			e.playerName2 = tm.playerName2;
-			e.preconDeck2 = tm.deck2;
-			e.cardsInPlay1 = tm.cardsInPlay1;
-			e.cardsInPlay2 = tm.cardsInPlay2;
-			e.preconDeck1 = tm.deck1;
-			e.skillsInPlay1 = tm.skillsInPlay1;
-			e.skillsInPlay2 = tm.skillsInPlay2;
-			e.sigilsInPlay1 = tm.sigilsInPlay1;
-			e.sigilsInPlay2 = tm.sigilsInPlay2;
-			e.player1GoesFirst = tm.player1GoesFirst;
-			e.shuffleDecks = tm.shuffleDecks;
-			e.boardInt = tm.boardInt;
+			e.playerName1 = battle.playerName1;
+			e.playerName2 = battle.playerName2;
+			e.preconDeck2 = battle.deck2;
+			e.cardsInPlay1 = battle.cardsInPlay1;
+			e.cardsInPlay2 = battle.cardsInPlay2;
+			e.preconDeck1 = battle.deck1;
+			e.skillsInPlay1 = battle.skillsInPlay1;
+			e.skillsInPlay2 = battle.skillsInPlay2;
+			e.sigilsInPlay1 = battle.sigilsInPlay1;
+			e.sigilsInPlay2 = battle.sigilsInPlay2;
+			e.player1GoesFirst = battle.player1GoesFirst;
+			e.shuffleDecks = battle.shuffleDecks;
+			e.boardInt = battle.boardInt;
 			// Only this path applies the hero menu's difficulty balance and the setup action. The
 			// test path leaves both unset.
 			e.balancingPercentage = MS().heroMenu.balancingPercentage;
-			e.roundToStartOn = tm.roundToStartOn;
-			e.gameSetupAction = tm.gameSetupAction;
+			e.roundToStartOn = battle.roundToStartOn;
+			e.gameSetupAction = battle.gameSetupAction;
 
 			GC().Bus.Publish(e);
 			// GameStartedEvent always follows SetupGameEvent by 0.1 s.
@@ -221,29 +221,29 @@ public class MenuSystem : BaseGameSystem
 		});
 	}
 
-	public void StartCardGameTest(BattleDefinition tm)
+	public void StartCardGameTest(BattleDefinition battle)
 	{
 		HideMenuSystem();
 		if (GC().gameMode == GameMode.Roguelike)
 		{
 			// In Roguelike the hero always starts the match at its initial life.
-			tm.deck1.hero.SetCurrentLife(tm.deck1.hero.initialLife);
+			battle.deck1.hero.SetCurrentLife(battle.deck1.hero.initialLife);
 		}
 		SetupGameEvent e = new SetupGameEvent();
-		e.playerName1 = tm.playerName1;
-		e.playerName2 = tm.playerName2;
-		e.preconDeck1 = tm.deck1;
-		e.preconDeck2 = tm.deck2;
-		e.cardsInPlay1 = tm.cardsInPlay1;
-		e.cardsInPlay2 = tm.cardsInPlay2;
-		e.skillsInPlay1 = tm.skillsInPlay1;
-		e.skillsInPlay2 = tm.skillsInPlay2;
-		e.sigilsInPlay1 = tm.sigilsInPlay1;
-		e.sigilsInPlay2 = tm.sigilsInPlay2;
-		e.player1GoesFirst = tm.player1GoesFirst;
-		e.shuffleDecks = tm.shuffleDecks;
-		e.boardInt = tm.boardInt;
-		e.roundToStartOn = tm.roundToStartOn;
+		e.playerName1 = battle.playerName1;
+		e.playerName2 = battle.playerName2;
+		e.preconDeck1 = battle.deck1;
+		e.preconDeck2 = battle.deck2;
+		e.cardsInPlay1 = battle.cardsInPlay1;
+		e.cardsInPlay2 = battle.cardsInPlay2;
+		e.skillsInPlay1 = battle.skillsInPlay1;
+		e.skillsInPlay2 = battle.skillsInPlay2;
+		e.sigilsInPlay1 = battle.sigilsInPlay1;
+		e.sigilsInPlay2 = battle.sigilsInPlay2;
+		e.player1GoesFirst = battle.player1GoesFirst;
+		e.shuffleDecks = battle.shuffleDecks;
+		e.boardInt = battle.boardInt;
+		e.roundToStartOn = battle.roundToStartOn;
 
 		GC().Bus.Publish(e);
 		LeanTween.delayedCall(0.1f, () =>
