@@ -54,7 +54,7 @@ public class PostMatchSummaryMenu : BaseGameSystem
 
             LeanTween.value(gameObject, (value) => {
                 xpProgressBar.fillAmount = value;
-                currentLevelXPText.text = Mathf.RoundToInt(value * (float)MS().heroMenu.XPForNextLevel()).ToString();
+                currentLevelXPText.text = Mathf.RoundToInt(value * MS().heroMenu.XPForNextLevel()).ToString();
             }, fillStart, fillEnd, 2).setEaseOutSine();
 
             levelUpText.SetActive(false);

@@ -105,9 +105,9 @@ public class QuestMenu : BaseGameSystem {
         foreach(QuestDefinition q in allQuests) {
             foreach(BattleDefinition b in q.battles) {
                 if(completedBattles.Contains(b)) {
-                    foreach(QuestDefinition q2 in b.questsUnlocked) {
-                        if(!availableQuests.Contains(q2)) {
-                            availableQuests.Add(q2);
+                    foreach(QuestDefinition unlockedQuest in b.questsUnlocked) {
+                        if(!availableQuests.Contains(unlockedQuest)) {
+                            availableQuests.Add(unlockedQuest);
                         }
                     }
                 }

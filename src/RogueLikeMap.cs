@@ -185,27 +185,27 @@ public class RogueLikeMap : BaseGameSystem
                     pointA.row = FindEmptyRowInColumn(col);
 
                     //Generate random point type
-                    int randomRollA = UnityEngine.Random.Range(0, 5);
+                    int typeRoll = UnityEngine.Random.Range(0, 5);
 
                     // A roll of 0 to 4 picks one of five types with equal chance.
-                    if (randomRollA == 0)
+                    if (typeRoll == 0)
                     {
                         pointA.pointType = RogueLikePointType.Unknown;
                     }
-                    if (randomRollA == 1)
+                    if (typeRoll == 1)
                     {
                         pointA.pointType = RogueLikePointType.Shop;
                     }
-                    if (randomRollA == 2)
+                    if (typeRoll == 2)
                     {
                         pointA.pointType = RogueLikePointType.CampSite;
                     }
-                    if (randomRollA == 3)
+                    if (typeRoll == 3)
                     {
                         pointA.pointType = RogueLikePointType.EasyEncounter;
                     }
 
-                    if (randomRollA == 4)
+                    if (typeRoll == 4)
                     {
                         pointA.pointType = RogueLikePointType.MediumEncounter;
                     }
@@ -213,23 +213,23 @@ public class RogueLikeMap : BaseGameSystem
                     // Column 13 rerolls without CampSite, because column 14 is all camps.
                     if (col == 13)
                     {
-                        int randomRollA2 = UnityEngine.Random.Range(0, 4);
+                        int rerollWithoutCamp = UnityEngine.Random.Range(0, 4);
 
-                        if (randomRollA2 == 0)
+                        if (rerollWithoutCamp == 0)
                         {
                             pointA.pointType = RogueLikePointType.Unknown;
                         }
-                        if (randomRollA2 == 1)
+                        if (rerollWithoutCamp == 1)
                         {
                             pointA.pointType = RogueLikePointType.Shop;
                         }
 
-                        if (randomRollA2 == 2)
+                        if (rerollWithoutCamp == 2)
                         {
                             pointA.pointType = RogueLikePointType.EasyEncounter;
                         }
 
-                        if (randomRollA2 == 3)
+                        if (rerollWithoutCamp == 3)
                         {
                             pointA.pointType = RogueLikePointType.MediumEncounter;
                         }

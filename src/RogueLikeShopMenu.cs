@@ -161,14 +161,14 @@ public class RogueLikeShopMenu : BaseGameSystem
         // if there are none; 110 becomes 55. The removal service and sigils are never discounted.
         if(level1cards.Count > 0)
         {
-            int r = Random.Range(0, level1cards.Count);
-            discountedCard = level1cards[r];
+            int discountIndex = Random.Range(0, level1cards.Count);
+            discountedCard = level1cards[discountIndex];
             shopCardPrices[cardsNotYetPurchased.IndexOf(discountedCard)] = Mathf.RoundToInt(shopCardPrices[cardsNotYetPurchased.IndexOf(discountedCard)] / 2f);
         }
         else if(level2cards.Count > 0)
         {
-            int r = Random.Range(0, level2cards.Count);
-            discountedCard = level2cards[r];
+            int discountIndex = Random.Range(0, level2cards.Count);
+            discountedCard = level2cards[discountIndex];
             shopCardPrices[cardsNotYetPurchased.IndexOf(discountedCard)] = Mathf.RoundToInt(shopCardPrices[cardsNotYetPurchased.IndexOf(discountedCard)] / 2f);
         }
     }

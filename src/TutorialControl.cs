@@ -771,9 +771,9 @@ public class TutorialControl : BaseGameSystem
 
         if (!gameEvent.p1win && GC().gameMode == GameMode.Campaign)
         {
-            string s = MS().GetLocalizedString("You are down but not out. Try tweaking your deck and go again. Hint: adding cards aren't necessarily better and taking cards out could be helpful.");
+            string hint = MS().GetLocalizedString("You are down but not out. Try tweaking your deck and go again. Hint: adding cards aren't necessarily better and taking cards out could be helpful.");
 
-            GC().Bus.Publish(new NotificationShownEvent(s));
+            GC().Bus.Publish(new NotificationShownEvent(hint));
         }
     }
 
