@@ -13,7 +13,7 @@ public class GainWeaponDamageEquipPerSpell : Ability
 	{
 		List<Card> targets = new List<Card>();
 		// The hero is a target only while this card is the controller's current weapon; otherwise
-		// the targets is empty.
+		// the list is empty.
 		if (thisCard().controllingPlayer.currentWeapon == thisCard())
 		{
 			targets.Add(thisCard().controllingPlayer.GetHero());
