@@ -18,16 +18,16 @@ public class SigilAmplification3 : Ability
     protected override void OtherStartItems()
     {
         base.OtherStartItems();
-        GC().Bus.Subscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastibleCast));
+        GC().Bus.Subscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastableCast));
     }
 
     protected override void OtherOnDestroyItems()
     {
         base.OtherOnDestroyItems();
-        GC().Bus.Unsubscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastibleCast));
+        GC().Bus.Unsubscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastableCast));
     }
 
-    private void OnCastibleCast(CastableCastEvent gameEvent)
+    private void OnCastableCast(CastableCastEvent gameEvent)
     {
         if (gameEvent.card.controllingPlayer == thisCard().controllingPlayer
             && gameEvent.card is Spell

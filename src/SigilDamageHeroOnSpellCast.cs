@@ -12,16 +12,16 @@ public class SigilDamageHeroOnSpellCast : Damage
     protected override void OtherStartItems()
     {
         base.OtherStartItems();
-        GC().Bus.Subscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastibleCast));
+        GC().Bus.Subscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastableCast));
     }
 
     protected override void OtherOnDestroyItems()
     {
         base.OtherOnDestroyItems();
-        GC().Bus.Unsubscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastibleCast));
+        GC().Bus.Unsubscribe<CastableCastEvent>(new Action<CastableCastEvent>(OnCastableCast));
     }
 
-    private void OnCastibleCast(CastableCastEvent gameEvent)
+    private void OnCastableCast(CastableCastEvent gameEvent)
     {
         // Any player's spell triggers this, including the opponent's.
         if (gameEvent.card is Spell && ((Sigil)thisCard()).IsInPlay())
