@@ -11,7 +11,7 @@ public class AddUseToHolySymbol : Ability
             // The match is by template reference, so each copy counts.
             if (sigil.originalTemplate == holySymbolTemplate)
             {
-                sigil.SetTurnsRemamining(sigil.GetTurnsRemaining() + 1);
+                sigil.SetTurnsRemaining(sigil.GetTurnsRemaining() + 1);
             }
         }
     }

@@ -14,7 +14,7 @@ public class DivineStrike1 : Damage {
 			{
 				if(sigil.originalTemplate == holySymbolTemplate)
 				{
-					sigil.SetTurnsRemamining(sigil.GetTurnsRemaining() + 1);
+					sigil.SetTurnsRemaining(sigil.GetTurnsRemaining() + 1);
 				}
 			}
 		}

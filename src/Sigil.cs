@@ -38,7 +38,7 @@ public class Sigil : Card
 		return turnsRemaining;
 	}
 
-	public void SetTurnsRemamining(int turns)
+	public void SetTurnsRemaining(int turns)
 	{
 		turnsRemaining = turns;
 		GC().Bus.Publish(new CardStatusChangedEvent(this));

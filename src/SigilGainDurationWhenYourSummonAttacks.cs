@@ -8,7 +8,7 @@ public class SigilGainDurationWhenYourSummonAttacks : Ability
     {
         Sigil sigil = (Sigil)thisCard();
         // Each attack adds turnsToAdd, with no upper cap.
-        sigil.SetTurnsRemamining(sigil.GetTurnsRemaining() + turnsToAdd);
+        sigil.SetTurnsRemaining(sigil.GetTurnsRemaining() + turnsToAdd);
     }
 
     public override void OnCharacterAttacks(CharacterAttacksEvent gameEvent)

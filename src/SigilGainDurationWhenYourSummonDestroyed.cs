@@ -7,7 +7,7 @@ public class SigilGainDurationWhenYourSummonDestroyed : Ability
     public override void AbilityFunction(AbilityAffectedCardEvent gameEvent, Card targetCard)
     {
         Sigil sigil = (Sigil)thisCard();
-        sigil.SetTurnsRemamining(sigil.GetTurnsRemaining() + turnsToAdd);
+        sigil.SetTurnsRemaining(sigil.GetTurnsRemaining() + turnsToAdd);
     }
 
     public override void OnCardDestroyed(CardDestroyedEvent gameEvent)

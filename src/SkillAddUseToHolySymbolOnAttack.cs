@@ -17,7 +17,7 @@ public class SkillAddUseToHolySymbolOnAttack : Ability
 			{
 				if (enumerator.Current.originalTemplate == this.holySymbolTemplate)
 				{
-					enumerator.Current.SetTurnsRemamining(enumerator.Current.GetTurnsRemaining() + 1);
+					enumerator.Current.SetTurnsRemaining(enumerator.Current.GetTurnsRemaining() + 1);
 				}
 			}
 		}
